@@ -1523,7 +1523,7 @@ public class AI : MonoBehaviour
 			if (freeAgentBuyDeckController.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled == true)
 			{
 				int cardId = freeAgentBuyDeckController.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
-				if (cardDictionaryController.GetTeamId(cardId) != CardController.TeamIds.NoTeam)
+				if (cardDictionaryController.GetTeamId(cardId) != CardController.Teams.None)
 				{
 					originalTeamMembersPresent = true;
 				}
@@ -1546,8 +1546,8 @@ public class AI : MonoBehaviour
 				print("Evaluating player " + cardDictionaryController.GetPlayerName(cardId));
 
 				// While original team members remain, only they may be sent down. Free agents with
-				// NoTeam become eligible only once none are left.
-				if (cardDictionaryController.GetTeamId(cardId) != CardController.TeamIds.NoTeam || originalTeamMembersPresent == false)
+				// team None become eligible only once none are left.
+				if (cardDictionaryController.GetTeamId(cardId) != CardController.Teams.None || originalTeamMembersPresent == false)
 				{
 					print("Value is " + (cardDictionaryController.GetValue(cardId) + cardDictionaryController.GetCost(cardId)));
 
@@ -1589,7 +1589,7 @@ public class AI : MonoBehaviour
 			if (freeAgentBuyDeckController.cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled == true)
 			{
 				int cardId = freeAgentBuyDeckController.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId;
-				if (cardDictionaryController.GetTeamId(cardId) != CardController.TeamIds.NoTeam)
+				if (cardDictionaryController.GetTeamId(cardId) != CardController.Teams.None)
 				{
 					originalTeamMembersPresent = true;
 				}
@@ -1615,7 +1615,7 @@ public class AI : MonoBehaviour
 
 					if (cardDictionaryController.GetValue(cardId) <= valueTarget)
 					{
-						if (cardDictionaryController.GetTeamId(cardId) != CardController.TeamIds.NoTeam || originalTeamMembersPresent == false)
+						if (cardDictionaryController.GetTeamId(cardId) != CardController.Teams.None || originalTeamMembersPresent == false)
 						{
 							print("Value is " + cardDictionaryController.GetAiTotalValue(cardId));
 							
@@ -1665,7 +1665,7 @@ public class AI : MonoBehaviour
 					
 					print("Evaluating player " + cardDictionaryController.GetPlayerName(cardId));
 
-					if (cardDictionaryController.GetTeamId(cardId) != CardController.TeamIds.NoTeam || originalTeamMembersPresent == false)
+					if (cardDictionaryController.GetTeamId(cardId) != CardController.Teams.None || originalTeamMembersPresent == false)
 					{
 						print("Value is " + cardDictionaryController.GetAiTotalValue(cardId));
 
@@ -1911,7 +1911,7 @@ public class AI : MonoBehaviour
 				aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>().text = "I'm selecting a free agent to buy. I have " + buyPoints + " points.";
 				yield return new WaitForSeconds(GetComponent<GameControlScript>().globalPause * 2f);
 
-				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Easy)
 				{
 					card = GetHighestValueFreeAgent(buyPoints);
 				}
@@ -1957,7 +1957,7 @@ public class AI : MonoBehaviour
 				aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>().text = "I'm choosing players to send to the minors.";
 				yield return new WaitForSeconds(2);
 				
-				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Easy)
 				{
 					dumpCard = GetLowestValuePlayerInBuyDeck();
 				}
@@ -2137,7 +2137,7 @@ public class AI : MonoBehaviour
 			// Special handling for first card played in an inning. Top priority is a Leadoff card.
 			if (handController.cardCount == HandController.maxHandSize)
 			{
-				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Easy)
 				{
 					print ("Trying GetFirstLeadoffCard()");
 					aiBestPlay.card = GetFirstLeadoffCard();
@@ -2150,7 +2150,7 @@ public class AI : MonoBehaviour
 
 				// Easy skips the pass that avoids inefficient plays and goes straight to the
 				// unrestricted search.
-				if (aiBestPlay.card == null && GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AiDifficulty.Easy)
+				if (aiBestPlay.card == null && GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Easy)
 				{
 					print("Trying GetFirstFullyUsableCard() - avoiding inefficient plays.");
 					aiBestPlay.card = GetFirstFullyUsableCard(true);
@@ -2169,13 +2169,13 @@ public class AI : MonoBehaviour
 				// biggest threat to be a home run, and (bases count + threats) >= the AI lead. For
 				// example, with a lead of 2, one threat and one base counted, 2 >= 2 holds and a
 				// cancel-hit card is tried first.
-				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AiDifficulty.Easy && scoreboard.GetComponent<Scoreboard>().GetPlayer2Score() >= scoreboard.GetComponent<Scoreboard>().GetPlayer1Score() && GetBiggestPlayerThreat() == CardController.HitTypes.HomeRun && (BaserunnerCount(GameControlScript.Players.Player1) + ThreatCount(GameControlScript.Players.Player1)) >= (scoreboard.GetComponent<Scoreboard>().GetPlayer2Score() - scoreboard.GetComponent<Scoreboard>().GetPlayer1Score()))
+				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Easy && scoreboard.GetComponent<Scoreboard>().GetPlayer2Score() >= scoreboard.GetComponent<Scoreboard>().GetPlayer1Score() && GetBiggestPlayerThreat() == CardController.HitTypes.HomeRun && (BaserunnerCount(GameControlScript.Players.Player1) + ThreatCount(GameControlScript.Players.Player1)) >= (scoreboard.GetComponent<Scoreboard>().GetPlayer2Score() - scoreboard.GetComponent<Scoreboard>().GetPlayer1Score()))
 				{
 					print ("Trying GetBestCancelHitCard() to eliminate key home run.");
 					aiBestPlay.card = GetBestCancelHitCard();
 				}
 
-				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AiDifficulty.Easy && aiBestPlay.card == null)
+				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Easy && aiBestPlay.card == null)
 				{
 					print("Trying GetFirstFullyUsableCard() - avoiding inefficient plays");
 					aiBestPlay.card = GetFirstFullyUsableCard(true);
@@ -2270,7 +2270,7 @@ public class AI : MonoBehaviour
 			{
 
 				HandCardController pinchHitCard = null;
-				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Easy)
 				{
 					print ("Trying GetFirstPinchHittableCard()");
 					pinchHitCard = GetFirstPinchHittableCard();
@@ -2313,7 +2313,7 @@ public class AI : MonoBehaviour
 			if (aiBestPlay.card == null)
 			{
 
-				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty != GameControlScript.AIDifficulty.Easy)
 				{
 
 					HandCardController pinchHitCard = GetBestPinchHittableCard();
@@ -2896,7 +2896,7 @@ public class AI : MonoBehaviour
 			{
 				int currentCardId = minorsDeckController.cards[i].GetComponent<MinorsCardController>().cardId;
 				
-				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AiDifficulty.Easy)
+				if (GetComponent<GameControlScript>().aiDifficulty == GameControlScript.AIDifficulty.Easy)
 				{
 					if (cardDictionaryController.GetCost(currentCardId) + cardDictionaryController.GetValue(currentCardId) > maxValue)
 					{
@@ -2925,9 +2925,9 @@ public class AI : MonoBehaviour
 
 		string promptString = "I'm calling ";
 
-		// Players with a team get their type added after the name; players with NoTeam show the
+		// Players with a team get their type added after the name; players with team None show the
 		// name only.
-		if (cardDictionaryController.GetTeamId(cardId) == CardController.TeamIds.NoTeam)
+		if (cardDictionaryController.GetTeamId(cardId) == CardController.Teams.None)
 		{
 			promptString += cardDictionaryController.GetPlayerName(cardId);
 		}

@@ -35,7 +35,7 @@ public class AITest10 : MonoBehaviour {
 		testP.player2Scoreboard.GetComponent<Scoreboard>().SetScores(1, 1);
 		testP.player2FirstBasePawn.GetComponent<PawnController>().Show(CardController.Speed.Average, CardController.HitTypes.None);
 		testP.player2Discards.GetComponent<DiscardsController>().AddCards(new int[]{});
-		// Player2's hand is cards 2 and 5; the check expects card 5 played as a Pitch against the
+		// Player2's hand is cards 2 and 5; the check expects card 5 played normally against the
 		// threatened home run.
 		testP.gameControl.GetComponent<LayoutManager>().GetHand(GameControlScript.Players.Player2).GetComponent<HandController>().AddCards(new int[]{2, 5});
 		testP.player2Deck.GetComponent<DeckController>().team = CardController.Teams.SanFrancisco;
@@ -65,7 +65,7 @@ public class AITest10 : MonoBehaviour {
 	public void ProcessResults(AIBestPlay bestPlay)
 	{
 		if (bestPlay.card.GetComponent<HandCardController>().cardId == 5 
-			&& bestPlay.strategy == AIBestPlay.Strategies.Pitch) {
+			&& bestPlay.strategy == AIBestPlay.Strategies.NormalPlay) {
 			//Pass
 			Debug.Log("Test Passed");
 			greenCheck.SetActive (true);

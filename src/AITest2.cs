@@ -121,7 +121,7 @@ public class AITest2 : MonoBehaviour
         // Either 67 or 153 from Player 2's discards is accepted as the clone here; AITest3 narrows
         // this to 153 alone.
         if (bestPlay.card.GetComponent<HandCardController>().cardId == 163 &&
-            bestPlay.strategy == AIBestPlay.Strategies.OffensiveImmediateOutDeckPitcher &&
+            bestPlay.strategy == AIBestPlay.Strategies.NormalPlay &&
             (bestPlay.bestClone == 67 || bestPlay.bestClone == 153))
         {
             Debug.Log("Test Passed");

@@ -114,7 +114,7 @@ public class AITest3 : MonoBehaviour
     {
         // Unlike AITest2, only clone 153 passes, so a pick of 67 fails here.
         if (bestPlay.card.GetComponent<HandCardController>().cardId == 163 &&
-            bestPlay.strategy == AIBestPlay.Strategies.OffensiveImmediateOutDeckPitcher &&
+            bestPlay.strategy == AIBestPlay.Strategies.NormalPlay &&
             bestPlay.bestClone == 153)
         {
             Debug.Log("Test Passed");

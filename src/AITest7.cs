@@ -69,7 +69,7 @@ public class AITest7 : MonoBehaviour
     public void ProcessResults(AIBestVisitorSavePlay bestPlay)
     {
         // Passes only when the AI declines to save.
-        if (bestPlay.strategy == AIBestVisitorSavePlay.Strategies.NoVisitorSave)
+        if (bestPlay.strategy == AIBestVisitorSavePlay.Strategies.NotNeeded)
         {
             Debug.Log("Test Passed");
             greenCheck.SetActive(true);

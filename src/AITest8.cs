@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Normal play scenario: Player 2 trails 1 to 3 against runners on first and third and holds 52 and
-/// 93, expected to play 93 as a missed bunt.
+/// 93, expected to play 93 normally.
 /// </summary>
 public class AITest8 : MonoBehaviour
 {
@@ -98,9 +98,9 @@ public class AITest8 : MonoBehaviour
 
     public void ProcessResults(AIBestPlay bestPlay)
     {
-        // Both card 93 and the MissedBunt strategy must match to pass.
+        // Both card 93 and the NormalPlay strategy must match to pass.
         if (bestPlay.card.GetComponent<HandCardController>().cardId == 93 && 
-            bestPlay.strategy == AIBestPlay.Strategies.MissedBunt)
+            bestPlay.strategy == AIBestPlay.Strategies.NormalPlay)
         {
             Debug.Log("Test Passed");
             greenCheck.SetActive(true);

@@ -89,12 +89,12 @@ public class AITest9 : MonoBehaviour
     }
 
     /// <summary>
-    /// Passes only when card 167 is played with the PlayAndDiscard strategy; any other card or
+    /// Passes only when card 167 is played with the NormalPlay strategy; any other card or
     /// strategy counts as a failure.
     /// </summary>
     public void ProcessResults(AIBestPlay bestPlay)
     {
-        if (bestPlay.card.GetComponent<HandCardController> ().cardId == 167 && bestPlay.strategy == AI.Strategies.PlayAndDiscard)
+        if (bestPlay.card.GetComponent<HandCardController> ().cardId == 167 && bestPlay.strategy == AIBestPlay.Strategies.NormalPlay)
         {
             Debug.Log("Test Passed");
             greenCheck.SetActive(true);

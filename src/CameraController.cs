@@ -288,7 +288,7 @@ public class CameraController : MonoBehaviour
     /// <summary>
     /// doAfter runs only after the move and zoom have both finished; null skips it.
     /// </summary>
-    public IEnumerator AnimateToPlayer(GameControlScript.Players player, System.Action doAfter)
+    public IEnumerator AnimateToPlayer(GameControlScript.Players player, System.Action doAfter = null)
     {
         this.freeAgentMenuBar.SetActive(false);
 

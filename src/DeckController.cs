@@ -400,7 +400,7 @@ public class DeckController : MonoBehaviour
     /// Flies the top card to discard slot 14, resets its transform, and removes it before PlayCard
     /// runs, so PlayCard sees the deck already reduced.
     /// </summary>
-    public IEnumerator MoveAndPlayTopCard(bool skipCameraMove, bool showFaceUp, Action doAfter)
+    public IEnumerator MoveAndPlayTopCard(bool skipCameraMove, bool showFaceUp, Action doAfter = null)
     {
         Debug.Log("Executing DeckController.MoveAndPlayTopCard()");
         if (cardCount == 0)
@@ -623,7 +623,7 @@ public class DeckController : MonoBehaviour
 
     /// <summary>
     /// Team comes from GameSettings if present, otherwise a default of Boston for Player1 and
-    /// LosAngeles for Player2. The deck is built here only when standalone or without settings.
+    /// LosAngeles for Player2. The deck is built here only for a new game or without settings.
     /// Otherwise it is left for another path such as SetCardIds or AddCards.
     /// </summary>
     void Awake()
@@ -654,7 +654,7 @@ public class DeckController : MonoBehaviour
         }
 
         // Build the deck
-        if (gameSettings == null || gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchType.Standalone)
+        if (gameSettings == null || gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.StartNew)
         {
             BuildDeck();
         }

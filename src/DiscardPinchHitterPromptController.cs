@@ -33,14 +33,14 @@ public class DiscardPinchHitterPromptController : MonoBehaviour
     void Update()
     {
         // Hidden every frame, and shown only when the camera shows the active team and this device
-        // controls that team. In Campaign that excludes Player2, and in Network it must be the
+        // controls that team. In vs AI that excludes Player2, and in Network it must be the
         // local player. The active team must also be in its own discard-on-deck state.
         discardPinchHitterPrompt.gameObject.SetActive(false);
         if (mainCamera.GetComponent<CameraController>().isShowingActiveTeam())
         {
             if (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat ||
                 GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard ||
-                (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Campaign &&
+                (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI &&
                     GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player2) ||
                     (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network &&
                         GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()))

@@ -115,7 +115,7 @@ public class EndOfGamePromptController : MonoBehaviour {
 		// A tie goes to the else branch, so Player2 is reported as the winner of a tied game.
 		if (scoreboard.GetComponent<Scoreboard> ().GetPlayer1Score () > scoreboard.GetComponent<Scoreboard> ().GetPlayer2Score ()) {
 			winningDeckController = player1Deck.GetComponent<DeckController> ();
-			if (winningDeckController.team != CardController.Teams.Generic) {
+			if (winningDeckController.team != CardController.Teams.FreeAgents) {
 				if (gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.Network) {
 					endOfGameLastGameResumeTxt.GetComponentInChildren<Text> ().text = CardController.GetTeamDescription (winningDeckController.team) + " (" + gameController.GetComponent<GameControlScript> ().netMatchController.GetPlayerHandle(GameControlScript.Players.Player1) + ")  wins " + scoreboard.GetComponent<Scoreboard> ().GetPlayer1Score () + "-" + scoreboard.GetComponent<Scoreboard> ().GetPlayer2Score () + ".";
 				} else {
@@ -126,7 +126,7 @@ public class EndOfGamePromptController : MonoBehaviour {
 			}
 		} else {
 			winningDeckController = player2Deck.GetComponent<DeckController> ();
-			if (winningDeckController.team != CardController.Teams.Generic) {
+			if (winningDeckController.team != CardController.Teams.FreeAgents) {
 				if (gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.Network) {
 					// Scores are always written winner-first, so for Player2 the order is Player2
 					// then Player1.
@@ -177,7 +177,7 @@ public class EndOfGamePromptController : MonoBehaviour {
 			((seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1) == MaxSeriesWins) || (seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2) == MaxSeriesWins))) {
 
 			string verbAgreement = " has won the ";
-			if (winningDeckController.team == CardController.Teams.Generic) {
+			if (winningDeckController.team == CardController.Teams.FreeAgents) {
 				verbAgreement = " have won the ";
 			}
 			endOfGameSeriesResumeTxt.GetComponentInChildren<Text> ().text =  winningTeamDescription + verbAgreement + wsIndicator+ " " + (Math.Max (seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1), seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2))) + "-" + Math.Min (seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1), seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2)) + " vs. " + losingTeamDescription + ".";
@@ -189,7 +189,7 @@ public class EndOfGamePromptController : MonoBehaviour {
 				((gameController.GetComponent<GameControlScript> ().preseason && (((seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1) + seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2)) < 3))) ||
 				(!gameController.GetComponent<GameControlScript>().preseason))) {
 				string verbAgreement = " leads the ";
-				if (winningDeckController.team == CardController.Teams.Generic) {
+				if (winningDeckController.team == CardController.Teams.FreeAgents) {
 					verbAgreement = " lead the ";
 				}
 				endOfGameSeriesResumeTxt.GetComponentInChildren<Text> ().text =  winningTeamDescription + verbAgreement + wsIndicator + " " + (Math.Max (seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1), seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2))) + "-" + Math.Min (seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player1), seriesScoreboard.GetComponent<SeriesScoreboard> ().GetGamesWon (GameControlScript.Players.Player2)) + " vs. " + losingTeamDescription + ".";				
@@ -338,11 +338,11 @@ public class EndOfGamePromptController : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (mainCamera.GetComponent<CameraController> ().displayShown == CameraController.DisplayState.Board) {
+		if (mainCamera.GetComponent<CameraController> ().displayShown == CameraController.Display.Player) {
 
-			// The prompt opens on the board view once an extra inning's bottom half is reached
+			// The prompt opens on the board view once a game has ended (Idle again)
 			// with any run on the board, or once the series has ended.
-			if ((gameController.GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.BottomOfExtraInning) && ((scoreboard.GetComponent<Scoreboard> ().GetPlayer1Score () != 0) || (scoreboard.GetComponent<Scoreboard> ().GetPlayer2Score () != 0)) || 
+			if ((gameController.GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.Idle) && ((scoreboard.GetComponent<Scoreboard> ().GetPlayer1Score () != 0) || (scoreboard.GetComponent<Scoreboard> ().GetPlayer2Score () != 0)) || 
 				(gameController.GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.EndOfSeries)) {
 				Enable ();
 			}

@@ -329,7 +329,7 @@ public class Evaluation
             for (int i = 0; i < attackingPlayer.discardCards.Length; i++)
             {
 
-                if (cardDictionary.GetImmediateActionType(attackingPlayer.discardCards[i]) != CardController.ImmediateActionType.NeverActive)
+                if (cardDictionary.GetImmediateActionType(attackingPlayer.discardCards[i]) != CardController.ImmediateActionType.None)
                 {
                     // Cloning cards are left out because resolving a cloning card calls back into
                     // this method. Leadoff cards are left out as well.

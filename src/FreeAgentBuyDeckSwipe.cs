@@ -67,9 +67,9 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
 
   public void OnFingerDown(LeanFinger finger)
   {
-    // In a solo network game with no active team it is not this device's turn, so input is
+    // In a vs AI game it is not this device's turn while Player2 is active, so input is
     // ignored.
-    if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.None && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloNetwork) {
+    if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI) {
       return;
     }
     //Is the bounding box moved?

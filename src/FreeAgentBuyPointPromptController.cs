@@ -45,7 +45,7 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
         if (MainMenu.isTablet() || !cardMoving) {
           if (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat ||
             GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard ||
-            GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloNetwork && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.None ||
+            GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player2 ||
             GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network && GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum())
           {
             freeAgentBuyPointPrompt.gameObject.SetActive(true);
@@ -57,9 +57,9 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
           } else {
             doneButton.GetComponent<Button>().interactable = false;
           }
-          // Passing needs an opponent to hand the buy over to, hence two players or a solo network
+          // Passing needs an opponent to hand the buy over to, hence two players or a vs AI
           // game.
-          if (GetComponent<GameControlScript>().numPlayers == 2 || GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloNetwork) {
+          if (GetComponent<GameControlScript>().numPlayers == 2 || GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI) {
             if (GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.FreeAgentBuy1 && !passed) {
               passButton.gameObject.SetActive(true);
               passButton.gameObject.GetComponent<Button>().interactable = true;

@@ -40,8 +40,8 @@ public class FreeAgentBuyRoundPromptController : MonoBehaviour {
             activeDeck = player2Deck.GetComponent<DeckController>();
           }
           int numPlayers = gameController.GetComponent<GameControlScript>().numPlayers;
-          if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloNetwork) {
-            // A solo network game splits rounds as if there were two players.
+          if (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI) {
+            // A vs AI game splits rounds as if there were two players.
             numPlayers = 2;
           }
 

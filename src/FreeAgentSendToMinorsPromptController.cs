@@ -45,10 +45,10 @@ public class FreeAgentSendToMinorsPromptController : MonoBehaviour
 						    GetComponent<GameControlScript>().ProcessFreeAgentBuys();
 					    } else if (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat
                              || GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard 
-                             || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Training && GetComponent<GameControlScript>().activeTeam != 0)
+                             || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && GetComponent<GameControlScript>().activeTeam != 0)
                              || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network && GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum())) { 
 						    // Shown only when the active team is controlled on this device; in
-						    // Training that is any team other than 0.
+						    // vs AI that is any team other than 0.
 						    freeAgentSendToMinorsPrompt.gameObject.SetActive(true);
 						    // Remaining count is purchased minus sent, e.g. 3 bought and 1 sent
 						    // gives "send 2".

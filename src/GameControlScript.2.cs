@@ -6,8 +6,6 @@ using UnityEngine;
 // This class runs the game
 public partial class GameControlScript : MonoBehaviour
 {
-    public float globalPause;
-
     /////////////////////
 
     // Card Effects //
@@ -76,8 +74,8 @@ public partial class GameControlScript : MonoBehaviour
                 }
                 clonedCardId = netGameControl.cloneCardId;
             } else {
-                // In single-player QuickPlay the AI picks for Player1.
-                if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.QuickPlay && team == Players.Player1)
+                // In a one-player vs AI game the AI picks for Player1.
+                if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && team == Players.Player1)
                 {
                     clonedCardId = gameObject.GetComponent<AI>().GetBestCloneAction();
                 }

@@ -84,9 +84,9 @@ public partial class GameControlScript : MonoBehaviour
             }
             minorsCardId = netGameControl.minorLeagueCardId;
           }
-          else if (activeTeam == GameControlScript.Players.Player1 && gameType == GameTypeButton.GameTypes.Standard)
+          else if (activeTeam == GameControlScript.Players.Player1 && gameType == GameTypeButton.GameTypes.SoloAI)
           {
-            // In a standard game the AI picks when Player1 is active, so the replacement comes
+            // In a vs AI game the AI picks when Player1 is active, so the replacement comes
             // from the AI's minors.
             minorsCardId = GetComponent<AI>().ReplaceKilledPlayer();
             yield return GetComponent<AI>().DisplayKilledPlayerReplacementMessage(minorsCardId);
@@ -223,7 +223,7 @@ public partial class GameControlScript : MonoBehaviour
           else
           {
             // Unlike DoKillCyborg, the AI also picks here in SoloStandard games.
-            if (activeTeam == GameControlScript.Players.Player1 && (gameType == GameTypeButton.GameTypes.Standard || gameType == GameTypeButton.GameTypes.SoloStandard))
+            if (activeTeam == GameControlScript.Players.Player1 && (gameType == GameTypeButton.GameTypes.SoloAI || gameType == GameTypeButton.GameTypes.SoloStandard))
             {
               minorsCardId = GetComponent<AI>().ReplaceKilledPlayer();
               yield return GetComponent<AI>().DisplayKilledPlayerReplacementMessage(minorsCardId);

@@ -13,7 +13,7 @@ public partial class GameControlScript : MonoBehaviour
     /// together through PawnAnimationManager. The bases are read in their pre-hit state, and
     /// runners are checked from third base down to first.
     /// </summary>
-    private IEnumerator ProcessHit(GameObject pawn, Players hittingTeam, Action doAfter)
+    private IEnumerator ProcessHit(GameObject pawn, Players hittingTeam, Action doAfter = null)
     {
         var animations = new List<PawnAnimation>();
 
@@ -223,7 +223,7 @@ public partial class GameControlScript : MonoBehaviour
         if (doAfter != null) doAfter();
     }
 
-    public IEnumerator ResolveHits(Players activeTeam, Action doAfter)
+    public IEnumerator ResolveHits(Players activeTeam, Action doAfter = null)
     {
         print("Entering ResolveHits()");
         SetGameObjects(activeTeam);
@@ -252,14 +252,14 @@ public partial class GameControlScript : MonoBehaviour
 
     /// <summary>
     /// Plays the card's immediate action, choosing by the card's action type and then its subtype.
-    /// An Unset type skips the highlight and the action, but still runs the cleanup and doAfter.
+    /// A None type skips the highlight and the action, but still runs the cleanup and doAfter.
     /// </summary>
-    public IEnumerator DoImmediateAction(int cardId, Players team, bool visitorSave, int cloneCardId, Action doAfter)
+    public IEnumerator DoImmediateAction(int cardId, Players team, bool visitorSave = false, int cloneCardId = -1, Action doAfter = null)
     {
         SetGameObjects(team);
         CardDictionaryController cardDictionaryController = cardDictionary.GetComponent<CardDictionaryController>();
 
-        if (cardDictionaryController.GetImmediateActionType(cardId) != CardController.ImmediateActionType.Unset)
+        if (cardDictionaryController.GetImmediateActionType(cardId) != CardController.ImmediateActionType.None)
         {
             // For a visitor save the card was just put in the dugout, not the discards, so the
             // highlight is faded in on the dugout's top card. Without this branch the wrong card
@@ -660,7 +660,7 @@ public partial class GameControlScript : MonoBehaviour
                 }
                 yield return StartCoroutine(GetComponent<CardPlayInfoPrompt>().Hide());
             } else if (cardDictionaryController.GetOffensiveImmediateActionType(activeImmediateActionNextCardId) == CardController.OffensiveImmediateActionType.TeamworkNext &&
-                       cardDictionaryController.GetPlayerType(cardId) == CardController.PlayerType.Batter)
+                       cardDictionaryController.GetPlayerType(cardId) == CardController.PlayerTypes.Natural)
             {
                 print("Processing TeamworkHit");
                 yield return StartCoroutine(mainCamera.GetComponent<CameraController>().AnimateToPlayer(player, null));

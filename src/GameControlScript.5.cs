@@ -562,7 +562,7 @@ public partial class GameControlScript : MonoBehaviour {
 			}
 		}
 		// The AI hand is shuffled unseen, except at the simple difficulty.
-		if ( gameType == GameTypeButton.GameTypes.SoloStandard && aiDifficulty != AI.AIDifficulty.AI_Simple ) {
+		if ( gameType == GameTypeButton.GameTypes.SoloStandard && aiDifficulty != AIDifficulty.Easy ) {
 			HandController h = GetComponent<LayoutManager>().GetHand ( Players.Player2 ).GetComponent<HandController>();
 			h.HiddenShuffle();
 		}

@@ -101,7 +101,7 @@ public partial class GameControlScript : MonoBehaviour {
 
             // Three launch paths: a new game from the menu, a resume from a save, and otherwise
             // the solo defaults for a first launch without GameSettings.
-            if(gameSettings != null && gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.New)
+            if(gameSettings != null && gameSettings.GetComponent<GameSettings>().launchType == GameSettings.LaunchTypes.StartNew)
             {
                 // Inside this branch gameSettings is never null, so the else fallbacks here and
                 // below are never taken.

@@ -337,13 +337,13 @@ public partial class GameControlScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The AI exists only in one-player QuickPlay games, where it is always Player2. In every other
+    /// The AI exists only in one-player vs AI games, where it is always Player2. In every other
     /// game type or player count this returns false.
     /// </summary>
     public bool AIIsVisitor()
     {
         bool result = false;
-        if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.QuickPlay && visitingTeam == GameControlScript.Players.Player2)
+        if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == GameControlScript.Players.Player2)
         {
             result = true;
         }
@@ -353,7 +353,7 @@ public partial class GameControlScript : MonoBehaviour
     public bool AIIsHome()
     {
         bool result = false;
-        if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.QuickPlay && homeTeam == GameControlScript.Players.Player2)
+        if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && homeTeam == GameControlScript.Players.Player2)
         {
             result = true;
         }

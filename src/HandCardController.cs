@@ -71,8 +71,8 @@ public class HandCardController : MonoBehaviour {
             immActionIndicator.SetActive(false);
         }
 		if ( immActionIndicator != null && display == DisplayType.Face ) {
-			if ( cardDictionary.GetComponent<CardDictionaryController>().GetDefensiveImmediateActionType(cardId) != CardController.DefensiveImmediateActionType.NothingDefense ||
-                 cardDictionary.GetComponent<CardDictionaryController>().GetOffensiveImmediateActionType(cardId) != CardController.OffensiveImmediateActionType.NothingOffense ) {
+			if ( cardDictionary.GetComponent<CardDictionaryController>().GetDefensiveImmediateActionType(cardId) != CardController.DefensiveImmediateActionType.None ||
+                 cardDictionary.GetComponent<CardDictionaryController>().GetOffensiveImmediateActionType(cardId) != CardController.OffensiveImmediateActionType.None ) {
                 if ( gameController.GetComponent<GameControlScript>().IsImmediateActionUseful(cardId, true, false, out isPowerPlay) ) {
                     // KillCyborg, QuickEye and WildPitch stay unmarked in extra innings even when
                     // they would otherwise be useful.

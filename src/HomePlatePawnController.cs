@@ -61,7 +61,7 @@ public class HomePlatePawnController : MonoBehaviour
     /// <summary>
     /// No bound check; adding beyond the pawns array length fails on indexing.
     /// </summary>
-    public void AddPawn(CardController.Speed playerSpeed, CardController.HitTypes hitType, bool protectedByError, bool protectedByContact)
+    public void AddPawn(CardController.Speed playerSpeed, CardController.HitTypes hitType, bool protectedByError = false, bool protectedByContact = false)
     {
         print ("Adding Pawn");
         pawns[pawnCount].GetComponent<PawnController>().Show(playerSpeed, hitType);

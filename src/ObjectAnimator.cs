@@ -48,7 +48,7 @@ public class ObjectAnimator : MonoBehaviour
     /// <param name="doAfter">Function to be executed when animation finishes.
     /// Can be null when no further action is required.</param>
     /// <returns></returns>
-    public IEnumerator MoveTo(List<Vector3> destPosition, System.Action doAfter)
+    public IEnumerator MoveTo(List<Vector3> destPosition, System.Action doAfter = null)
     {
         // With an empty list, startPosition is left as before and moving is not cleared here.
         if (destPosition.Count > 0)

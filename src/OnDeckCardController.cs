@@ -71,7 +71,7 @@ public class OnDeckCardController : MonoBehaviour
         if ((immActionIndicator != null) &&
             (display == DisplayType.Face) &&
              (cardDictionary.GetComponent<CardDictionaryController>().GetImmediateActionType(cardId) !=
-                CardController.ImmediateActionType.Unknown) &&
+                CardController.ImmediateActionType.None) &&
              (gameController.GetComponent<GameControlScript>().IsImmediateActionUseful(
                 cardId, true, false, out defensive)))
         {

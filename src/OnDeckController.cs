@@ -140,7 +140,7 @@ public class OnDeckController : MonoBehaviour
     /// </summary>
     /// <param name="cardId">Id of the card.</param>
     /// <param name="showFaceUp">Indicates whether the card is shown face up or not.</param>
-    public void AddCard(int cardId, bool showFaceUp)
+    public void AddCard(int cardId, bool showFaceUp = true)
     {
         // Writes at cards[cardCount]; with maxHandSize 1 a second add before clearing reads past
         // the slot array.
@@ -303,7 +303,7 @@ public class OnDeckController : MonoBehaviour
         // active team belongs to the remote network player.
         bool cardFaceUp = true;
         if (((gameController.GetComponent<GameControlScript>().gameType ==
-                GameTypeButton.GameTypes.VsAI) &&
+                GameTypeButton.GameTypes.SoloAI) &&
             (gameController.GetComponent<GameControlScript>().activeTeam ==
                 GameControlScript.Players.Player1)) ||
             ((gameController.GetComponent<GameControlScript>().gameType ==

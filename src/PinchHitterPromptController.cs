@@ -57,7 +57,7 @@ public class PinchHitterPromptController : MonoBehaviour
             // Don't let the network player interact with the dialog
             if (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat
                 || GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard
-                || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAdvanced 
+                || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI 
                     && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player1)
                 || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network
                     && GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()))

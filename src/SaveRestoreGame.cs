@@ -505,10 +505,10 @@ public class SaveRestoreGame : MonoBehaviour
         // never past maxHandSize.
         for (int i2 = 0; i2 < freeAgentBuyDeckController.maxHandSize && keepGoing; i2++)
         {
-            int cardId = PlayerPrefs.GetInt("freeAgentBuyDeckCard" + i2, -1);
-            if (cardId > 0)
+            int buyDeckCardId = PlayerPrefs.GetInt("freeAgentBuyDeckCard" + i2, -1);
+            if (buyDeckCardId > 0)
             {
-                freeAgentBuyDeckController.AddCard(cardId);
+                freeAgentBuyDeckController.AddCard(buyDeckCardId);
             }
             else
             {

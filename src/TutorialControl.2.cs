@@ -97,7 +97,7 @@ public partial class TutorialControl : MonoBehaviour
         // Block until three things hold at once: the camera shows the main board, it is on player
         // 1's side, and the card reports it was played. Dropping the card while the camera is
         // still moving or on the opponent's board does not end the step.
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.MainBoard || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
         {
           yield return null;
         }

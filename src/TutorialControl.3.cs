@@ -221,9 +221,9 @@ public partial class TutorialControl : MonoBehaviour
 		// step. The flag is cleared again once the card has been played.
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
 		// The target card is read by hand position (index 2), not by id, so this step relies on
-		// DoImmAction1 having put the cards into the hand in that order. Reordering that AddCards
-		// call changes which card the player must drag.
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Pitch || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+		// DoImmAction1 and then DoPlayerTypes1 having put the cards into the hand in that order.
+		// Reordering either AddCards call changes which card the player must drag.
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
 			yield return null;
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
 		// playedDuringTutorial is reset on both sides of AddCard. If it stayed true, the next step
@@ -330,7 +330,7 @@ public partial class TutorialControl : MonoBehaviour
 		// DoImmAction5.
 		var card = handController.GetCard(cardId);
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Pitch || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
 			yield return null;
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
 		card.playedDuringTutorial = false;
@@ -420,7 +420,7 @@ public partial class TutorialControl : MonoBehaviour
 		// Id 85 is only added to the hand in DoImmAction6, so this step has to follow that one.
 		var card = handController.GetCard(cardId);
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.DisplayShown.Pitch || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial)
 			yield return null;
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
 		card.playedDuringTutorial = false;

@@ -66,7 +66,7 @@ public partial class TutorialControl : MonoBehaviour {
 		card.GetComponent<DeckCardDrag> ().tutorialStepTarget = true;
 
 		// Wait for the player to play the card
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Hand || 
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Player || 
 		       cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 ||
 		       card.playedDuringTutorial == false)
 			yield return null;
@@ -205,7 +205,7 @@ public partial class TutorialControl : MonoBehaviour {
 		card.GetComponent<DeckCardDrag> ().tutorialStepTarget = true;
 
 		// Wait for the player to play the card
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Hand || 
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Player || 
 		       cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 ||
 		       card.playedDuringTutorial == false)
 			yield return null;
@@ -323,7 +323,7 @@ public partial class TutorialControl : MonoBehaviour {
 		card.GetComponent<DeckCardDrag> ().tutorialStepTarget = true;
 
 		// Wait for the player to play the card
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Hand || 
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Player || 
 		       cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 ||
 		       card.playedDuringTutorial == false)
 			yield return null;
@@ -433,7 +433,7 @@ public partial class TutorialControl : MonoBehaviour {
 		card.GetComponent<DeckCardDrag> ().tutorialStepTarget = true;
 
 		// Wait for the player to play the card
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Hand || 
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Player || 
 		       cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 ||
 		       card.playedDuringTutorial == false)
 			yield return null;
@@ -525,7 +525,7 @@ public partial class TutorialControl : MonoBehaviour {
 		card.GetComponent<DeckCardDrag> ().tutorialStepTarget = true;
 
 		// Wait for the player to play the card
-		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Hand || 
+		while (cameraController.GetComponent<CameraController> ().displayShown != CameraController.Display.Player || 
 		       cameraController.GetComponent<CameraController> ().playerShown != GameControlScript.Players.Player1 ||
 		       card.playedDuringTutorial == false)
 			yield return null;

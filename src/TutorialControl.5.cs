@@ -34,10 +34,10 @@ public partial class TutorialControl : MonoBehaviour {
 		// Only the card marked as tutorialStepTarget is meant to be dragged. The mark is cleared
 		// as soon as the play is seen, so no other step can move this card.
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-		// All three conditions must hold at once: the view is zoomed, it shows Player1, and the
-		// card has been played. If the player plays the card while the view is unzoomed or on the
+		// All three conditions must hold at once: the view is on a board, it is Player1's, and the
+		// card has been played. If the player plays the card while the view is elsewhere or on the
 		// other side, the loop keeps waiting.
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Zoomed || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null; // wait for card to be played
 		}
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
@@ -141,7 +141,7 @@ public partial class TutorialControl : MonoBehaviour {
 		int cardId = 30;
 		HandCardController card = handController.GetCard(cardId);
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Zoomed || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null; // wait for card to be played
 		}
 		card.GetComponent<DeckCardDrag>().tutorialStepTarget = false;
@@ -266,7 +266,7 @@ public partial class TutorialControl : MonoBehaviour {
 		// DoPinchHit1.
 		HandCardController card = handController.cards[0].GetComponent<HandCardController>();
 		int cardId = card.cardId;			
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Zoomed || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null; // wait for card to be played
 		}			
 		card.playedDuringTutorial = false;
@@ -507,7 +507,7 @@ public partial class TutorialControl : MonoBehaviour {
 		int cardId = card.cardId;
 		// This is the same wait condition as the hand steps, but the flag here belongs to the On
 		// Deck card controller.
-		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Displays.Zoomed || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
+		while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1 || !card.playedDuringTutorial) {
 			yield return null; // wait for card to be played
 		}			
 		card.playedDuringTutorial = false;

@@ -104,10 +104,10 @@ public partial class TutorialControl : MonoBehaviour
         // has played it.
         DeckCardController playerCard = (DeckCardController)playerDeckController.cards[playerDeckController.cardCount - 1].GetComponent(typeof(DeckCardController));
         int cardId = playerCard.cardId;
-        // Polls once per frame until the camera shows Player1's Dugout and this specific card has
+        // Polls once per frame until the camera shows Player1's board and this specific card has
         // been marked as played, so moving any other card or viewing another display does not
         // advance the step.
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Dugout
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player
             || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1
             || playerCard.playedDuringTutorial == false)
         {
@@ -265,7 +265,7 @@ public partial class TutorialControl : MonoBehaviour
         // Marks this card as the drag target for the step while gameState is TutorialCardMove; it
         // is cleared after the play so other cards are not affected.
         playerCard.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Dugout
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player
             || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1
             || playerCard.playedDuringTutorial == false)
         {
@@ -392,7 +392,7 @@ public partial class TutorialControl : MonoBehaviour
         // matter.
         HandCardController playerCard = playerHandController.GetCard(cardId);
         playerCard.GetComponent<DeckCardDrag>().tutorialStepTarget = true;
-        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Dugout
+        while (cameraController.GetComponent<CameraController>().displayShown != CameraController.Display.Player
             || cameraController.GetComponent<CameraController>().playerShown != GameControlScript.Players.Player1
             || playerCard.playedDuringTutorial == false)
         {

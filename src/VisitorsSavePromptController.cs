@@ -98,7 +98,7 @@ public class VisitorsSavePromptController : MonoBehaviour
 		if ((mainCamera.GetComponent<CameraController>().isShowingActiveTeam() &&
 		     ((GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat ||
 		       GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard ||
-		       GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloChallenge && GetComponent<GameControlScript>().activeTeam != GameControlScript.Teams.TopTeam ||
+		       GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player2 ||
 		       GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network && GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()) &&
 		      GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.VisitorSave)
 		     || GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.TutorialVisitorSave))

@@ -34,6 +34,7 @@ namespace UnityEngine
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Magnitude(Vector3 v) => v.magnitude;
+		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
@@ -83,6 +84,14 @@ namespace UnityEngine
 			float t = maxDegrees / angle;
 			Vector3 f = from.eulerAngles, g = to.eulerAngles;
 			return Euler(f.x + Mathf.DeltaAngle(f.x, g.x) * t, f.y + Mathf.DeltaAngle(f.y, g.y) * t, f.z + Mathf.DeltaAngle(f.z, g.z) * t);
+		}
+		/// <summary>Turns a vector by the Euler angles, z first, then x, then y, as the engine does.</summary>
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			float d = Mathf.PI / 180f, x = q.eulerAngles.x * d, y = q.eulerAngles.y * d, z = q.eulerAngles.z * d;
+			v = new Vector3(v.x * (float)Math.Cos(z) - v.y * (float)Math.Sin(z), v.x * (float)Math.Sin(z) + v.y * (float)Math.Cos(z), v.z);
+			v = new Vector3(v.x, v.y * (float)Math.Cos(x) - v.z * (float)Math.Sin(x), v.y * (float)Math.Sin(x) + v.z * (float)Math.Cos(x));
+			return new Vector3(v.x * (float)Math.Cos(y) + v.z * (float)Math.Sin(y), v.y, -v.x * (float)Math.Sin(y) + v.z * (float)Math.Cos(y));
 		}
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
 		public static bool operator ==(Quaternion a, Quaternion b) => Angle(a, b) < 1e-3f;

@@ -56,6 +56,11 @@ namespace UnityEngine
 			Runtime.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 	}
 
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
 	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 
 	public sealed class GameObject : Object

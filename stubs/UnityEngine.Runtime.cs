@@ -61,6 +61,7 @@ namespace UnityEngine
 		static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
 		static readonly List<Func<bool>> timers = new List<Func<bool>>();
+		static readonly HashSet<Func<bool>> endlessTimers = new HashSet<Func<bool>>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 		static int buildDepth;
 		static bool changed;
@@ -77,7 +78,7 @@ namespace UnityEngine
 		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); Errors.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
 			SceneManagement.SceneManager.active = new SceneManagement.Scene();
@@ -88,7 +89,11 @@ namespace UnityEngine
 		internal static void Changed() => changed = true;
 
 		/// <summary>A ticker that runs once a frame until it answers false (tweens and transitions use it).</summary>
-		public static void AddTimer(Func<bool> tick) => timers.Add(tick);
+		public static void AddTimer(Func<bool> tick, bool endless = false)
+		{
+			timers.Add(tick);
+			if (endless) endlessTimers.Add(tick);
+		}
 
 		/// <summary>Runs the action once, at the next frame (the answer of a service that replies "later").</summary>
 		public static void Later(Action action) => timers.Add(() => { action(); return false; });
@@ -394,7 +399,7 @@ namespace UnityEngine
 				if (!i.owner.destroyed) CallMessage(i.owner, i.method, null);
 			}
 			foreach (var t in timers.ToList())
-				if (!(bool)(Guard(() => t()) ?? false)) timers.Remove(t);
+				if (!(bool)(Guard(() => t()) ?? false)) { timers.Remove(t); endlessTimers.Remove(t); }
 			foreach (var b in live)
 				if (b.started && b.isActiveAndEnabled) Call(b, "LateUpdate");
 			foreach (var d in destroyQueue.Where(d => Time.time >= d.at).ToList())
@@ -406,7 +411,7 @@ namespace UnityEngine
 
 		/// <summary>True while something waits on the clock: a timed coroutine, a tween, an invoke, a scene load or a pending destroy.</summary>
 		public static bool Busy =>
-			pendingScene != null || timers.Count > 0 || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
+			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
 			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
 
 		/// <summary>Runs frames until nothing has moved or waited on time for a few frames in a row, or until the limit.</summary>

@@ -190,6 +190,9 @@ namespace UnityEngine
 	{
 		public bool isKinematic, useGravity;
 		public Vector3 velocity;
+		public float mass = 1f;
+		/// <summary>Changes the velocity as one physics step of the force would; nothing integrates it, as physics is not rebuilt.</summary>
+		public void AddForce(Vector3 force) => velocity += force / mass * 0.02f;
 	}
 
 	public static class Physics
@@ -233,7 +236,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>An orthographic camera looking along +z; the screen's height spans twice orthographicSize.</summary>
+	/// <summary>An orthographic camera looking along its forward axis; the screen's height spans twice orthographicSize.</summary>
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
@@ -246,17 +249,17 @@ namespace UnityEngine
 			Runtime.AllObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled)
 			?? Object.FindObjectOfType<Camera>();
 		float UnitsPerPixel => 2f * orthographicSize / Screen.height;
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			Vector3 c = transform.position;
-			return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, c.z + p.z);
-		}
+		Vector3 Right => transform.rotation * new Vector3(1, 0, 0);
+		Vector3 Up => transform.rotation * new Vector3(0, 1, 0);
+		Vector3 Forward => transform.rotation * Vector3.forward;
+		public Vector3 ScreenToWorldPoint(Vector3 p) =>
+			transform.position + Right * ((p.x - Screen.width / 2f) * UnitsPerPixel) + Up * ((p.y - Screen.height / 2f) * UnitsPerPixel) + Forward * p.z;
 		public Vector3 WorldToScreenPoint(Vector3 w)
 		{
-			Vector3 c = transform.position;
-			return new Vector3((w.x - c.x) / UnitsPerPixel + Screen.width / 2f, (w.y - c.y) / UnitsPerPixel + Screen.height / 2f, w.z - c.z);
+			Vector3 d = w - transform.position;
+			return new Vector3(Vector3.Dot(d, Right) / UnitsPerPixel + Screen.width / 2f, Vector3.Dot(d, Up) / UnitsPerPixel + Screen.height / 2f, Vector3.Dot(d, Forward));
 		}
-		public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Vector3.forward);
+		public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), Forward);
 	}
 
 	// ---- rendering: values only ----------------------------------------------------------
@@ -274,7 +277,10 @@ namespace UnityEngine
 		public Shader shader;
 		public Material() { }
 		public Material(Material m) { color = m.color; mainTexture = m.mainTexture; }
+		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public void SetColor(string property, Color c) { color = c; }
+		public void SetFloat(string property, float v) => floats[property] = v;
+		public float GetFloat(string property) => floats.TryGetValue(property, out float v) ? v : 0f;
 		public Color GetColor(string property) => color;
 	}
 
@@ -309,7 +315,7 @@ namespace UnityEngine
 
 	// ---- audio: records what it would play -----------------------------------------------
 
-	public class AudioClip : Object { }
+	public class AudioClip : Object { public float length; }
 
 	public class AudioSource : Behaviour
 	{
