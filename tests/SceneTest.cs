@@ -1,0 +1,51 @@
+// The tests' start: a fresh engine in the main menu, with PlayerPrefs in a temp folder, Random seeded
+// and everything the program prints kept in Output.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest : IDisposable
+{
+	protected readonly List<string> Output = new List<string>();
+	readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N"));
+
+	protected SceneTest()
+	{
+		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", prefs);
+		PlayerPrefs.Reload();
+		UnityEngine.Random.InitState(1);
+		Runtime.Log = Output.Add;
+	}
+
+	/// <summary>Starts the program as a user would: the main menu (prefs set before are what it finds saved).</summary>
+	protected void Start() => Program.Start();
+
+	/// <summary>Runs typed commands, one a line, as the user would type them.</summary>
+	protected void Do(params string[] commands)
+	{
+		foreach (string c in commands) Commands.Execute(c);
+	}
+
+	/// <summary>The program started again: prefs read back from the file.</summary>
+	protected void Restart()
+	{
+		PlayerPrefs.Save();
+		PlayerPrefs.Reload();
+		Program.Start();
+	}
+
+	protected static GameObject Obj(string name) => Runtime.AllObjects().FirstOrDefault(g => g.name == name);
+	protected static T Find<T>() where T : Component => Runtime.AllObjects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+	protected List<string> Screen() => Commands.Screen();
+
+	public void Dispose()
+	{
+		Runtime.Log = Console.WriteLine;
+		if (Directory.Exists(prefs)) Directory.Delete(prefs, true);
+	}
+}
