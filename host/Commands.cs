@@ -14,7 +14,7 @@ public static class Commands
 	/// <summary>Extra lines for "show" from the scene on screen (the board's zones in GamePlay).</summary>
 	public static Func<IEnumerable<string>> Board = () => Enumerable.Empty<string>();
 
-	public const string Help = "commands: click NAME | tap NAME | hold NAME | drag NAME TARGET | slide NAME VALUE | type NAME TEXT | pinch FACTOR | wait SECONDS | show | quit";
+	public const string Help = "commands: click NAME | tap NAME | hold NAME | drag NAME TARGET|DX DY | slide NAME VALUE | type NAME TEXT | pinch FACTOR | wait SECONDS | show | quit";
 
 	/// <summary>Runs one command line; false when the program should end.</summary>
 	public static bool Execute(string line)
@@ -26,7 +26,8 @@ public static class Commands
 		if (verb == "show") { Print(Screen()); return true; }
 		if (verb == "help") { Runtime.Log(Help); return true; }
 		List<string> before = Screen();
-		string error = Run(verb, words.Skip(1).ToList());
+		string error = null;
+		Runtime.Catch(() => error = Run(verb, words.Skip(1).ToList()));
 		if (error != null) { Runtime.Log(error); return true; }
 		Runtime.RunUntilIdle();
 		List<string> after = Screen();
@@ -70,7 +71,9 @@ public static class Commands
 			case "tap": Touch(target, null, 0.05f); return null;
 			case "hold": Touch(target, null, 1f); return null;
 			case "drag":
-				if (args.Count < 2) return "drag NAME TARGET";
+				if (args.Count == 3 && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float dx)
+					&& float.TryParse(args[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float dy)) { Touch(target, null, 0.5f, new Vector2(dx, dy)); return null; }
+				if (args.Count < 2) return "drag NAME TARGET | drag NAME DX DY";
 				GameObject onto = Find(args[1]);
 				if (onto == null) return $"no \"{args[1]}\" on screen";
 				Touch(target, onto, 0.5f);
@@ -79,13 +82,13 @@ public static class Commands
 		return $"unknown command \"{verb}\"; " + Help;
 	}
 
-	/// <summary>A finger down on the object, moved to the other object (if any) over the given time, then lifted.</summary>
-	static void Touch(GameObject from, GameObject to, float seconds)
+	/// <summary>A finger down on the object, moved to the other object (or by the screen distance) over the given time, then lifted.</summary>
+	static void Touch(GameObject from, GameObject to, float seconds, Vector2 by = default)
 	{
 		Vector2 start = ScreenPoint(from);
 		LeanFinger f = LeanTouch.Press(start);
 		int frames = Math.Max(1, (int)Math.Round(seconds / Runtime.FrameTime));
-		Vector2 end = to != null ? ScreenPoint(to) : start;
+		Vector2 end = to != null ? ScreenPoint(to) : start + by;
 		for (int i = 1; i <= frames; i++)
 		{
 			LeanTouch.MoveTo(f, start + (end - start) * ((float)i / frames));
@@ -152,8 +155,8 @@ public static class Commands
 		if (toggle != null) { lines.Add($"[{(toggle.isOn ? "x" : " ")}] {g.name} {LabelOf(g)}".TrimEnd()); return; }
 		if (slider != null) { lines.Add($"{g.name} = {slider.value.ToString("0.##", CultureInfo.InvariantCulture)}"); return; }
 		if (field != null) { lines.Add($"{g.name}: \"{field.text}\""); return; }
-		string text = g.GetComponent<Text>() is Text t && t.enabled ? t.text
-			: g.GetComponent<TMPro.TextMeshProUGUI>() is TMPro.TextMeshProUGUI tmp && tmp.enabled ? tmp.text
+		string text = g.GetComponent<Text>() is Text t && t.enabled && t.color.a > 0 ? t.text
+			: g.GetComponent<TMPro.TextMeshProUGUI>() is TMPro.TextMeshProUGUI tmp && tmp.enabled && tmp.color.a > 0 ? tmp.text
 			: g.GetComponent<TextMesh>() is TextMesh mesh ? mesh.text : null;
 		if (!string.IsNullOrWhiteSpace(text)) lines.Add($"{g.name}: {Clean(text)}");
 		foreach (Transform child in g.transform) Describe(child.gameObject, lines);

@@ -68,7 +68,7 @@ public static class SceneKit
 	{
 		var all = Runtime.AllObjects().ToList();
 		var byName = new Dictionary<string, GameObject>();
-		foreach (var g in all) byName.TryAdd(g.name, g);
+		foreach (var g in all.OrderBy(Runtime.KeptOnLoad)) byName.TryAdd(g.name, g);	// this scene's objects before those kept from the last
 		foreach (var b in all.SelectMany(g => g.GetComponents<MonoBehaviour>()))
 			foreach (var f in SceneFields(b.GetType()))
 			{

@@ -28,7 +28,7 @@ public class ExpansionEnabledButton : MonoBehaviour {
             // update the button.
             p_state = value;
 
-            Text txt = GetComponentInChildren<Text>();
+            Text txt = GetComponentInChildren<Text>(true);
             txt.text = p_state.ToString();
 
             if (p_state == ExpansionEnabledStates.Enabled)

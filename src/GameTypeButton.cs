@@ -45,8 +45,8 @@ public class GameTypeButton : MonoBehaviour
                 gameType = GameTypes.SoloAI;
                 // One player starts on vs AI at Normal, with the difficulty control and the
                 // skip-preseason option shown.
-                numBuyRoundsArea.GetComponentInChildren<NumBuyRoundsButton>().difficulty = NumBuyRoundsButton.Difficulty.Normal;
                 numBuyRoundsArea.SetActive(true);
+                numBuyRoundsArea.GetComponentInChildren<NumBuyRoundsButton>().difficulty = NumBuyRoundsButton.Difficulty.Normal;
                 skipPreseasonToggle.SetActive(true);
             }
             else if (m_numPlayers == 2)

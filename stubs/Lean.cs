@@ -53,13 +53,17 @@ namespace Lean
 					if (!held) { held = true; OnFingerHeldDown?.Invoke(f); }
 					OnFingerHeldSet?.Invoke(f);
 				}
-				f.LastScreenPosition = f.ScreenPosition;
 				return f.Down;
 			});
 			return f;
 		}
 
-		public static void MoveTo(LeanFinger f, Vector2 screen) => f.ScreenPosition = screen;
+		/// <summary>The finger's place for this frame (the host moves it once a frame): the delta from the last one holds all frame long.</summary>
+		public static void MoveTo(LeanFinger f, Vector2 screen)
+		{
+			f.LastScreenPosition = f.ScreenPosition;
+			f.ScreenPosition = screen;
+		}
 
 		/// <summary>Lifts the finger: OnFingerUp, then a tap (short, still) or a swipe (short, moved).</summary>
 		public static void Release(LeanFinger f)

@@ -87,6 +87,7 @@ namespace UnityEngine
 		internal static void Register(GameObject g) => objects.Add(g);
 		public static IEnumerable<GameObject> AllObjects() => objects.Where(g => !g.destroyed).ToList();
 		internal static void Changed() => changed = true;
+		public static bool KeptOnLoad(GameObject g) => g.transform.root.gameObject.keepOnLoad;
 
 		/// <summary>A ticker that runs once a frame until it answers false (tweens and transitions use it).</summary>
 		public static void AddTimer(Func<bool> tick, bool endless = false)
@@ -138,7 +139,7 @@ namespace UnityEngine
 			if (buildDepth > 0) return;
 			foreach (Transform t in g.transform.SelfAndDescendants().ToList())
 			{
-				if (!t.gameObject.activeSelf) continue;
+				if (t != g.transform && !t.gameObject.activeSelf) continue;	// the object itself sleeps when it is the one turned off
 				if (nowActive && t.gameObject.activeInHierarchy) Wake(t.gameObject);
 				if (!nowActive) Sleep(t.gameObject);
 			}
@@ -175,6 +176,9 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(b.GetType(), name, 1) ?? FindMethod(b.GetType(), name, 0);
 			if (m != null) Guard(() => m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null));
 		}
+
+		/// <summary>Runs a handler as the engine runs an event's: an exception is logged, not thrown.</summary>
+		public static void Catch(Action action) => Guard(() => { action(); return null; });
 
 		static object Guard(Func<object> f)
 		{
