@@ -29,12 +29,27 @@ public static class Commands
 		string error = null;
 		Runtime.Catch(() => error = Run(verb, words.Skip(1).ToList()));
 		if (error != null) { Runtime.Log(error); return true; }
-		Runtime.RunUntilIdle();
+		Settle();
 		List<string> after = Screen();
 		foreach (string gone in before.Except(after)) Runtime.Log("- " + gone);
 		foreach (string added in after.Except(before)) Runtime.Log("+ " + added);
 		return !Runtime.QuitRequested;
 	}
+
+	/// <summary>Runs frames until nothing moves or waits on the clock, or until a second after a button newly offers itself: the scripts wait for the user there.</summary>
+	static void Settle()
+	{
+		HashSet<GameObject> offered = Pressable();
+		float stopAt = float.MaxValue;
+		Runtime.RunUntilIdle(() =>
+		{
+			if (stopAt == float.MaxValue && Pressable().Except(offered).Any()) stopAt = Time.time + 1f;
+			return Time.time >= stopAt;
+		});
+	}
+
+	static HashSet<GameObject> Pressable() =>
+		Runtime.AllObjects().Where(g => g.activeInHierarchy && g.GetComponent<Button>() is Button b && b.enabled && b.interactable).ToHashSet();
 
 	static string Run(string verb, List<string> args)
 	{

@@ -92,7 +92,7 @@ namespace UnityEngine
 			if (destroyed || activeSelfField == value) return;
 			bool was = activeInHierarchy;
 			activeSelfField = value;
-			Runtime.Changed();
+			Runtime.Toggled(this, !value);
 			if (was != activeInHierarchy) Runtime.ActivationChanged(this, !was);
 		}
 

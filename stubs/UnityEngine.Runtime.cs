@@ -78,7 +78,7 @@ namespace UnityEngine
 		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
+			objects.Clear(); toggled.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
 			SceneManagement.SceneManager.active = new SceneManagement.Scene();
@@ -87,6 +87,9 @@ namespace UnityEngine
 		internal static void Register(GameObject g) => objects.Add(g);
 		public static IEnumerable<GameObject> AllObjects() => objects.Where(g => !g.destroyed).ToList();
 		internal static void Changed() => changed = true;
+		/// <summary>An object shown or hidden; it counts as a change only if its state at the frame's end differs from before (scripts that hide a prompt and show it again each frame change nothing).</summary>
+		internal static void Toggled(GameObject g, bool was) => toggled.TryAdd(g, was);
+		static readonly Dictionary<GameObject, bool> toggled = new Dictionary<GameObject, bool>();
 		public static bool KeptOnLoad(GameObject g) => g.transform.root.gameObject.keepOnLoad;
 
 		/// <summary>A ticker that runs once a frame until it answers false (tweens and transitions use it).</summary>
@@ -411,6 +414,8 @@ namespace UnityEngine
 				destroyQueue.Remove(d);
 				DestroyNow(d.obj);
 			}
+			if (toggled.Any(t => t.Key.activeSelf != t.Value)) changed = true;
+			toggled.Clear();
 		}
 
 		/// <summary>True while something waits on the clock: a timed coroutine, a tween, an invoke, a scene load or a pending destroy.</summary>
@@ -418,12 +423,12 @@ namespace UnityEngine
 			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
 			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
 
-		/// <summary>Runs frames until nothing has moved or waited on time for a few frames in a row, or until the limit.</summary>
-		public static void RunUntilIdle(float maxSeconds = 600f)
+		/// <summary>Runs frames until nothing has moved or waited on time for a few frames in a row, or until the limit, or until stop answers true.</summary>
+		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)
 		{
 			int quiet = 0;
 			float end = Time.time + maxSeconds;
-			while (quiet < 3 && Time.time < end && !QuitRequested)
+			while (quiet < 3 && Time.time < end && !QuitRequested && !(stop?.Invoke() ?? false))
 			{
 				Frame();
 				quiet = Busy ? 0 : quiet + 1;
