@@ -36,20 +36,26 @@ public static class Commands
 		return !Runtime.QuitRequested;
 	}
 
-	/// <summary>Runs frames until nothing moves or waits on the clock, or until a second after a button newly offers itself: the scripts wait for the user there.</summary>
+	/// <summary>
+	/// Runs frames until nothing moves or waits on the clock, or until a second after a button that was there
+	/// but could not be pressed offers itself: the scripts wait for the user there.
+	/// </summary>
 	static void Settle()
 	{
-		HashSet<GameObject> offered = Pressable();
+		var known = new Dictionary<GameObject, bool>();
 		float stopAt = float.MaxValue;
 		Runtime.RunUntilIdle(() =>
 		{
-			if (stopAt == float.MaxValue && Pressable().Except(offered).Any()) stopAt = Time.time + 1f;
+			foreach (var g in Runtime.AllObjects())
+			{
+				if (!(g.GetComponent<Button>() is Button b)) continue;
+				bool pressable = g.activeInHierarchy && b.enabled && b.interactable;
+				if (pressable && known.TryGetValue(g, out bool was) && !was && stopAt == float.MaxValue) stopAt = Time.time + 1f;
+				known[g] = pressable;
+			}
 			return Time.time >= stopAt;
 		});
 	}
-
-	static HashSet<GameObject> Pressable() =>
-		Runtime.AllObjects().Where(g => g.activeInHierarchy && g.GetComponent<Button>() is Button b && b.enabled && b.interactable).ToHashSet();
 
 	static string Run(string verb, List<string> args)
 	{
