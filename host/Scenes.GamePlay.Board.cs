@@ -43,7 +43,10 @@ public static partial class Scenes
 		string Pawn(GameObject pawn) => pawn.activeInHierarchy ? $"{pawn.GetComponent<PawnController>().playerSpeed} runner ({pawn.GetComponent<PawnController>().hitType})" : "-";
 
 		lines.Add($"game: {game.gameState}, {game.activeTeam}'s turn ({Who(game.activeTeam)}, {Team(game.activeTeam)}); visitor {game.visitingTeam} {Team(game.visitingTeam)}, home {game.homeTeam} {Team(game.homeTeam)}; {game.gameType}, {game.numPlayers} player(s)");
-		lines.Add($"view: {(camera.displayShown == CameraController.Display.Player ? camera.playerShown + "'s board" : camera.displayShown.ToString())}");
+		Vector3 at = camera.transform.position;
+		var page = UnityEngine.Object.FindObjectOfType<UserManualControllerScript>()?.pages.FirstOrDefault(g => g.activeInHierarchy
+			&& Math.Abs(g.transform.position.x - at.x) * 2 < g.transform.localScale.x && Math.Abs(g.transform.position.z - at.z) * 2 < g.transform.localScale.z);
+		lines.Add($"view: {(page != null ? "rulebook, " + page.name : camera.displayShown == CameraController.Display.Player ? camera.playerShown + "'s board" : camera.displayShown.ToString())}");
 		lines.Add($"score: {Team(game.visitingTeam)} {score.visitorScore} - {Team(game.homeTeam)} {score.homeScore}; {(game.preseason ? "season" : "World Series")} " +
 			$"{Team(Players.Player1)} {series.GetGamesWon(Players.Player1)} - {Team(Players.Player2)} {series.GetGamesWon(Players.Player2)}");
 		foreach (Players p in new[] { Players.Player1, Players.Player2 })

@@ -3,7 +3,8 @@
 // home-plate and base pawns, scoreboard, series scoreboard, the HUD of the opponent's board) and the
 // free-agent board (free-agent deck and hand, buy deck, purchased and sent-to-minors decks). The camera
 // looks straight down on one board at a time from height 200 (screen up = +z). Then the game controller
-// with its helpers, the menus, prompts and dialogs, the settings, and the online game's lobby.
+// with its helpers, the menus, prompts and dialogs, the settings with the rulebook, the online game's lobby,
+// and the hidden panel of the project's AI checks.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,6 +95,7 @@ public static partial class Scenes
 		Panels(ui);
 		SettingsScreen(ui);
 		Network(ui);
+		AITests(ui);
 
 		// Links where the field's name is not the object's.
 		var aliases = new List<(string field, string to)>
@@ -102,7 +104,7 @@ public static partial class Scenes
 			("purchasedPlayersDeck", "purchasedPlayerDeck"), ("freeAgentPurchasedPlayerDeck", "purchasedPlayerDeck"), ("freeAgentPurchasedPlayersDeck", "purchasedPlayerDeck"),
 			("freeAgentSentToMinorsDeck", "sentToMinorsDeck"), ("freeAgentPlayersSentToMinorsDeck", "sentToMinorsDeck"), ("zoomPanel", "zoom"), ("cardSelectionDialog", "selectionDialog"),
 			("scoreboard", "scoreboard1"), ("seriesScoreboard", "seriesScoreboard1"), ("player1Scoreboard", "scoreboard1"), ("player2Scoreboard", "scoreboard2"),
-			("toolbarUI", "settingsToolbarUI"), ("fastAnimationsToggle", "fastAnimationToggle"), ("onlineCurrentRecordText", "onlineStatsText"), ("settingsButton", "gameSettingsButton"),
+			("toolbarUI", "settingsToolbarUI"), ("settingsToolbar", "settingsToolbarUI"), ("fastAnimationsToggle", "fastAnimationToggle"), ("onlineCurrentRecordText", "onlineStatsText"), ("settingsButton", "gameSettingsButton"),
 			("netMatchController", "matchController"), ("matchControl", "matchController"), ("networkGameControl", "netGameControl"), ("networkLobbyUI", "networkLobby"),
 			("mainChatButton", "mainScreenNetworkChatButton"), ("freeAgentChatButton", "freeAgentScreenNetworkChatButton"),
 		};
@@ -140,6 +142,9 @@ public static partial class Scenes
 			typeof(DugoutCardController), typeof(CardTap));
 		GameObject discards = Zone(p + "TeamDiscards", board, new Vector3(-15, 0, -2), typeof(DiscardsController), DiscardsController.maxDiscardsSize, Row(2.1f), "CardLayer",
 			typeof(DiscardsCardController), typeof(CardTap), typeof(ObjectAnimator), typeof(CardAnimations));
+		// The glow that DoImmediateAction fades in on the top card of the discards (or of the dugout, for a visitor save).
+		foreach (GameObject card in discards.GetComponentsInChildren<DiscardsCardController>(true).Select(c => c.gameObject).Concat(dugout.GetComponentsInChildren<DugoutCardController>(true).Select(c => c.gameObject)))
+			card.AddComponent<LightweightHighlighter>().highlighter = Hidden(card.name + ".highlight", card, typeof(MeshRenderer));
 		Zone(p + "ReplaceGamble", board, new Vector3(-15, 0, 3), typeof(ReplaceGambleController), ReplaceGambleController.maxReplaceGambleSize, Row(2.5f), null,
 			typeof(ReplaceGambleCardController), typeof(ObjectAnimator), typeof(CardAnimations));
 		GameObject clone = Zone(p + "Clone", board, new Vector3(-6, 0, 3), typeof(CloneController), CloneController.maxReplaceGambleSize, Row(2.5f), null,
@@ -358,6 +363,26 @@ public static partial class Scenes
 		Press(settingsUI, "clearOnlineStatsButton", "Clear record", settings.ClearOnlineStatsButtonPressed);
 		Press<RateAppButton>(settingsUI, "settingsRateAppBtn", "Rate this app", b => b.ButtonPressed);
 		Press<ReturnToGameButton>(Hidden("settingsToolbarUI", ui), "returnToGameButton", "Return to game", b => b.ButtonPressed);
+		// The rulebook, opened from the settings: its pages beyond the settings screen, and the toolbar that returns to the settings.
+		Press<UserManualButton>(settingsUI, "userManualButton", "Rulebook", b => b.ButtonPressed);
+		ManualPages(Make("userManual", null, typeof(UserManualControllerScript)), new Vector3(250, 0, 0), false);
+		Press<ReturnToSettingsButton>(Hidden("userManualToolbar", ui), "returnToSettingsButton", "Return to settings", b => b.ButtonPressed);
+	}
+
+	/// <summary>The hidden panel of the AI checks: a button per AITest script, with its own pass and fail marks beside it.</summary>
+	static void AITests(GameObject ui)
+	{
+		GameObject panel = Panel("testPanel", ui, null, typeof(AITestPanel));
+		for (int n = 1; n <= 12; n++)
+		{
+			GameObject row = Make("aiTest" + n, panel);
+			GameObject button = Button("aiTest" + n + "Button", row, "AI test " + n);
+			var test = button.AddComponent(typeof(AITestPanel).Assembly.GetType("AITest" + n));
+			button.GetComponent<Button>().onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), test, "ButtonPressed"));
+			Label("greenCheck", row, $"AI test {n} passed").SetActive(false);
+			Label("redX", row, $"AI test {n} failed").SetActive(false);
+			LinkIn(row);
+		}
 	}
 
 	/// <summary>The online game: its network manager, match, lobby and dialogs (shown only in an online game).</summary>

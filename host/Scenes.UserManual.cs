@@ -18,15 +18,7 @@ public static partial class Scenes
 		mainCamera.transform.position = new Vector3(0, 100, 0);
 		mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
 		GameObject userManual = Make("userManual", null, typeof(UserManualControllerScript));
-		// A page fills the screen at the widest zoom (PinchZoom's largest size, 24), side by side along x.
-		var pageSize = new Vector3(48f * Screen.width / Screen.height, 1, 48);
-		userManual.GetComponent<UserManualControllerScript>().pages = Enumerable.Range(1, 2).Select(n =>
-		{
-			GameObject page = Solid("page" + n, userManual, new Vector3((n - 1) * 100, 0, 0), Vector3.one, "ManualPages", typeof(MeshRenderer), typeof(PinchZoom));
-			page.transform.localScale = pageSize;
-			page.SetActive(n == 1);	// the scene opens on the first page
-			return page;
-		}).ToArray();
+		ManualPages(userManual, Vector3.zero, true);	// the scene opens on the first page
 		var exit = Button("exitButton", null, "Exit").AddComponent<ExitButton>();
 		exit.GetComponent<Button>().onClick.AddListener(exit.ButtonPressed);
 		// The view: which page, the camera's centre over it and how much of it shows.
@@ -34,5 +26,21 @@ public static partial class Scenes
 			: userManual.GetComponentsInChildren<PinchZoom>().Select(p => string.Format(CultureInfo.InvariantCulture,
 				"{0} in view: centre ({1:0.#}, {2:0.#}), {3:0.#} high", p.name, mainCamera.transform.position.x, mainCamera.transform.position.z, 2 * camera.orthographicSize));
 		LinkByName();
+	}
+
+	/// <summary>
+	/// The manual's pages, side by side along x from the spot given, each filling the screen at the widest zoom
+	/// (PinchZoom's largest size, 24); the first one shown or all hidden until ShowFirstPage.
+	/// </summary>
+	static void ManualPages(GameObject userManual, Vector3 at, bool showFirst)
+	{
+		var pageSize = new Vector3(48f * Screen.width / Screen.height, 1, 48);
+		userManual.GetComponent<UserManualControllerScript>().pages = Enumerable.Range(1, 2).Select(n =>
+		{
+			GameObject page = Solid("page" + n, userManual, at + new Vector3((n - 1) * 100, 0, 0), Vector3.one, "ManualPages", typeof(MeshRenderer), typeof(PinchZoom));
+			page.transform.localScale = pageSize;
+			page.SetActive(showFirst && n == 1);
+			return page;
+		}).ToArray();
 	}
 }

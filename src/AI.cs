@@ -1714,11 +1714,11 @@ public class AI : MonoBehaviour
 			case AIBestPlay.Strategies.PinchHitToDeckIncreaseOffense:
 				if (GetComponent<GameControlScript>().gameState != GameControlScript.GameStates.ExtraInningHome && GetComponent<GameControlScript>().gameState != GameControlScript.GameStates.ExtraInningVisitor)
 				{	
-					aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>().text = "It's starting to look pretty bad out there. I'm bringing in a pinch hitter. ";
+					aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>(true).text = "It's starting to look pretty bad out there. I'm bringing in a pinch hitter. ";
 				}
 				else
 				{
-					aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>().text = "I'm bringing in a pinch hitter. ";
+					aiInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>(true).text = "I'm bringing in a pinch hitter. ";
 				}
 				aiInfoPrompt.gameObject.SetActive(true);
 				yield return new WaitForSeconds(2);

@@ -36,7 +36,7 @@ public class CardPlayInfoPrompt : MonoBehaviour {
 	/// the caller waits the delay.
 	/// </summary>
 	public IEnumerator ShowText(string text, float delay) {
-		cardPlayInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>().text = text;
+		cardPlayInfoPrompt.GetComponentInChildren<UnityEngine.UI.Text>(true).text = text;
 
 		if (this.onScreen == false) {
 			yield return StartCoroutine(Show(delay));

@@ -49,7 +49,7 @@ public class CloneSelector : MonoBehaviour {
 					// qualifying discards throw.
 					buttons[activeButtonCnt].SetActive(true);
 					buttons[activeButtonCnt].GetComponent<CloneSelectorButton>().cardId = discards.cards[i].GetComponent<DiscardsCardController>().cardId;
-					buttons[activeButtonCnt].GetComponentInChildren<Text>().text = cardDictionaryController.GetPlayerName(discards.cards[i].GetComponent<DiscardsCardController>().cardId) + "\n" +
+					buttons[activeButtonCnt].GetComponentInChildren<Text>(true).text = cardDictionaryController.GetPlayerName(discards.cards[i].GetComponent<DiscardsCardController>().cardId) + "\n" +
                                     gameController.GetComponent<GameControlScript>().ImmediateActionToString(discards.cards[i].GetComponent<DiscardsCardController>().cardId);
 					activeButtonCnt++;
 				}

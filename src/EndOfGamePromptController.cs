@@ -51,8 +51,6 @@ public class EndOfGamePromptController : MonoBehaviour {
 		// so the prompt is filled and animated once, and never again after it is dismissed or in
 		// the tutorial.
 		if (SceneManager.GetActiveScene().name != "Tutorial" && !endOfGamePrompt.gameObject.activeInHierarchy && !dialogDismissed) {
-			FillData ();
-
 			
 			// A series ends only outside preseason and only when one side reaches exactly
 			// MaxSeriesWins; a preseason game never sets EndOfSeries here.
@@ -97,7 +95,9 @@ public class EndOfGamePromptController : MonoBehaviour {
 				gameController.GetComponent<SaveRestoreGame> ().EraseSave ();
 			}
 
+			// The prompt is active once its animation has started, so its texts can be found and filled.
 			StartCoroutine (endOfGamePrompt.GetComponent<UIPromptAnimations> ().SpinAndGrow ());
+			FillData ();
 		}
 	}
 		

@@ -77,11 +77,11 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
           // Buy points are compared with the cheapest free agent on offer to decide whether any
           // buy is still possible.
           if (pointsToSpend >= GetComponent<LayoutManager>().GetFreeAgentHand().GetComponent<FreeAgentHandController>().GetLowestCostFreeAgent()) {
-            freeAgentBuyPointPrompt.GetComponentInChildren<Text>().text = "You have " + pointsToSpend + " buy points left to spend.";
+            freeAgentBuyPointPrompt.GetComponentInChildren<Text>(true).text = "You have " + pointsToSpend + " buy points left to spend.";
           } else {
-            freeAgentBuyPointPrompt.GetComponentInChildren<Text>().text = "You cannot buy any more free agents.";
+            freeAgentBuyPointPrompt.GetComponentInChildren<Text>(true).text = "You cannot buy any more free agents.";
             if (freeAgentPurchasedPlayerDeck.GetComponent<PurchasedPlayersDeckController>().cardCount == 0) {
-              freeAgentBuyPointPrompt.GetComponentInChildren<Text>().text = "You cannot afford any free agents.";
+              freeAgentBuyPointPrompt.GetComponentInChildren<Text>(true).text = "You cannot afford any free agents.";
             } else {
               // With cards bought and nothing more affordable, the round moves straight on to
               // sending players to the minors.

@@ -47,9 +47,9 @@ public float moveZoom = 1.5f;
 
   public void OnFingerDown(Lean.LeanFinger finger)
   {
-    // Ignores touches while Player2 plays a solo standard game, or in a network game when
+    // Ignores touches while Player2 (the AI) buys in a vs AI game, or in a network game when
     // the active team isn't the local player.
-    if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard ||
+    if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI ||
         (gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network &&
          gameController.GetComponent<GameControlScript>().activeTeam != gameController.GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()))
     {

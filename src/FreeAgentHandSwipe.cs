@@ -71,7 +71,7 @@ public class FreeAgentHandSwipe : MonoBehaviour
 
     public void OnFingerDown(Lean.LeanFinger finger)
     {
-      if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard)
+      if (gameController.GetComponent<GameControlScript>().activeTeam == GameControlScript.Players.Player2 && gameController.GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI)
       {
         return;
       }

@@ -74,8 +74,8 @@ public partial class GameControlScript : MonoBehaviour
                 }
                 clonedCardId = netGameControl.cloneCardId;
             } else {
-                // In a one-player vs AI game the AI picks for Player1.
-                if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && team == Players.Player1)
+                // In a one-player vs AI game the AI picks for Player2.
+                if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && team == Players.Player2)
                 {
                     clonedCardId = gameObject.GetComponent<AI>().GetBestCloneAction();
                 }

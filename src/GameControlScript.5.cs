@@ -48,9 +48,9 @@ public partial class GameControlScript : MonoBehaviour {
 	 */ 
 	private IEnumerator ResolveExtraInning() {
 		print ( "Resolving Extra Inning" );
-		// In solo play Player1 is the AI side, so this brief close-up on a Player2 discard happens
+		// In a vs AI game Player2 is the AI side, so this brief close-up on a Player2 discard happens
 		// only when the AI is visiting and the device is not a tablet.
-		if ( gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1 && !MainMenu.isTablet() ) {
+		if ( gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2 && !MainMenu.isTablet() ) {
 			Vector3 zoomTarget = new Vector3 ( player2TeamDiscards.GetComponent<DiscardsController>().cards[0].transform.position.x, mainCamera.GetComponent<CameraController>().mainCamera.transform.position.y, player2TeamDiscards.GetComponent<DiscardsController>().cards[0].transform.position.z );
 			yield return StartCoroutine ( mainCamera.GetComponent<CameraController>().Zoom ( zoomTarget ) );
 			yield return new WaitForSeconds ( globalPause * 2.0f );
@@ -180,7 +180,7 @@ public partial class GameControlScript : MonoBehaviour {
 		// In an extra inning the visitor's card stays hidden when the opponent must not see it: in
 		// network games, or in solo play when the AI is visiting.
 		if (gameState == GameStates.ExtraInningVisitor) {
-			if (gameType == GameTypeButton.GameTypes.Network || (gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1)) {
+			if (gameType == GameTypeButton.GameTypes.Network || (gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2)) {
 				showCard=false;
 			}
 		}
@@ -269,11 +269,11 @@ public partial class GameControlScript : MonoBehaviour {
 	        }
 
             // If the active team is a robot, play a card for it
-            if (activeTeam == Players.Player1 && numPlayers == 1) {
+            if (activeTeam == Players.Player2 && numPlayers == 1) {
                	if (gameType == GameTypeButton.GameTypes.SoloStandard) {
                 	yield return StartCoroutine ( GetComponent<LayoutManager>().GetHand ( Players.Player2 ).GetComponent<HandController>().AIPlayFirstCard() );
                 } else {
-               		if (visitingTeam == Players.Player1 && gameState == GameStates.VisitorSave) {
+               		if (visitingTeam == Players.Player2 && gameState == GameStates.VisitorSave) {
 	                    yield return StartCoroutine ( GetComponent<AI>().PlayVisitorSave() );
 	               	} else {
 		            	yield return StartCoroutine ( GetComponent<AI>().PlayCard() );
@@ -295,7 +295,7 @@ public partial class GameControlScript : MonoBehaviour {
 		        ShowActiveTeamCards ( false );
 			}
             // If the home team is a robot, play a card for it
-            if (activeTeam == Players.Player1 && numPlayers == 1) {
+            if (activeTeam == Players.Player2 && numPlayers == 1) {
                	if (gameType == GameTypeButton.GameTypes.SoloStandard) {
                 	yield return StartCoroutine ( GetComponent<LayoutManager>().GetHand ( Players.Player2 ).GetComponent<HandController>().AIPlayFirstCard() );
                 } else {
@@ -320,7 +320,8 @@ public partial class GameControlScript : MonoBehaviour {
 		} else {
 			player2BuyPoints += cardDictionary.GetComponent<CardDictionaryController>().GetValue(cardId);
 		}
-		// In solo play the game is saved only when the turn passes to the AI.
+		// In solo play the game is saved only when the turn is back with the human (Player1), so a
+		// resumed game waits for the human.
 		if ( ( activeTeam == Players.Player1 && numPlayers == 1 ) || ( numPlayers == 2 ) ) {
 			GetComponent<SaveRestoreGame>().SaveGame();
 		}
@@ -432,9 +433,9 @@ public partial class GameControlScript : MonoBehaviour {
 		player1ImmediateActionNextCardId = -1;
 		player2ImmediateActionNextCardId = -1;
 		
-		// Solo play counts as two players for the series rules below.
+		// A vs AI game counts as two players for the series rules below.
 		int effNumPlayers = numPlayers;
-		if ( gameType == GameTypeButton.GameTypes.SoloStandard ) {
+		if ( gameType == GameTypeButton.GameTypes.SoloAI ) {
 			effNumPlayers = 2;
 		}
 		if (effNumPlayers==2 && preseason) {
@@ -531,11 +532,11 @@ public partial class GameControlScript : MonoBehaviour {
 		bool visitorDealVisible = true;
 		// A hand is dealt face up only when it belongs to the local human. In solo play that means
 		// Player1's deck; in network play it means the local player.
-		if ( ( gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeamDeck != player1TeamDeck ) || ( gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum() != visitingTeam ) ) {
+		if ( ( gameType == GameTypeButton.GameTypes.SoloAI && visitingTeamDeck != player1TeamDeck ) || ( gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum() != visitingTeam ) ) {
 			visitorDealVisible = false;
 		}
 		bool homeDealVisible = false;
-		if ( ( gameType == GameTypeButton.GameTypes.SoloStandard && homeTeamDeck == player1TeamDeck ) || ( gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum() == homeTeam ) ) {
+		if ( ( gameType == GameTypeButton.GameTypes.SoloAI && homeTeamDeck == player1TeamDeck ) || ( gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum() == homeTeam ) ) {
 			homeDealVisible = true;
 		}
 
@@ -562,7 +563,7 @@ public partial class GameControlScript : MonoBehaviour {
 			}
 		}
 		// The AI hand is shuffled unseen, except at the simple difficulty.
-		if ( gameType == GameTypeButton.GameTypes.SoloStandard && aiDifficulty != AIDifficulty.Easy ) {
+		if ( gameType == GameTypeButton.GameTypes.SoloAI && aiDifficulty != AIDifficulty.Easy ) {
 			HandController h = GetComponent<LayoutManager>().GetHand ( Players.Player2 ).GetComponent<HandController>();
 			h.HiddenShuffle();
 		}
@@ -605,7 +606,7 @@ public partial class GameControlScript : MonoBehaviour {
             ShowActiveTeamCards ( true );
         }
 	    yield return StartCoroutine ( mainCamera.GetComponent<CameraController>().AnimateToPlayer ( activeTeam ) );		
-		if ( numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && homeTeam == Players.Player1 ) {
+		if ( numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && homeTeam == Players.Player2 ) {
 			gamePlayMenu.GetComponent<GameplayMenu>().DisableAll();
 			yield return StartCoroutine ( GetComponent<AI>().ChoosePinchHitter() );
 			gamePlayMenu.GetComponent<GameplayMenu>().EnableAll();		
@@ -623,7 +624,7 @@ public partial class GameControlScript : MonoBehaviour {
 		}
 		gameState = GameStates.VisitorOnDeck;
 		activeTeam = visitingTeam;
-		if ( numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1 ) {
+		if ( numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2 ) {
 			gamePlayMenu.GetComponent<GameplayMenu>().DisableAll();
 			yield return StartCoroutine ( GetComponent<AI>().ChoosePinchHitter() );
 			gamePlayMenu.GetComponent<GameplayMenu>().EnableAll();		
@@ -638,7 +639,7 @@ public partial class GameControlScript : MonoBehaviour {
 	public void RefuseOnDeckPlayer ( Players team ) {
 		Debug.Log ( "Entering GameControlScript.RefuseOnDeckPlayer()" );
 		int effectiveNumPlayers = numPlayers;
-		if ( gameType == GameTypeButton.GameTypes.SoloStandard ) {
+		if ( gameType == GameTypeButton.GameTypes.SoloAI ) {
 			effectiveNumPlayers = 2;
 		}
 		if ( gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum() == team ) {

@@ -46,7 +46,7 @@ public partial class GameControlScript : MonoBehaviour
 
 		activeTeam = visitingTeam;
 
-		if (gameType == GameTypeButton.GameTypes.SoloStandard) {
+		if (gameType == GameTypeButton.GameTypes.SoloAI) {
 			yield return StartCoroutine (GetComponent<AI> ().ShowFavoriteMessage ());
 		}
 			
@@ -62,7 +62,7 @@ public partial class GameControlScript : MonoBehaviour
 
 		GetComponent<SaveRestoreGame> ().SaveGame ();
 
-		if (gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1) {
+		if (gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2) {
 			yield return StartCoroutine (GetComponent<AI> ().PlayCard ());
 		}
 
@@ -135,9 +135,8 @@ public partial class GameControlScript : MonoBehaviour
 
 		StartCoroutine( mainCamera.GetComponent<CameraController>().WipeToFreeAgent() );
 
-		// In solo play the AI's purchase starts alongside the human's buy screen, using Player2's
-		// points.
-		if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && team == Players.Player1) {
+		// In a vs AI game the AI buys on Player2's turn, using Player2's points.
+		if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && team == Players.Player2) {
 			StartCoroutine (GetComponent<AI> ().FreeAgentBuy (player2BuyPoints));
 		}
 	}
@@ -182,12 +181,12 @@ public partial class GameControlScript : MonoBehaviour
 			// hotseat both stay at their defaults, visitor shown and home hidden, and
 			// ShowActiveTeamCards sets visibility afterwards.
 			bool visitorDealVisible = true;
-			if (gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeamDeck != player1TeamDeck
+			if (gameType == GameTypeButton.GameTypes.SoloAI && visitingTeamDeck != player1TeamDeck
 				|| gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum () != visitingTeam) {
 				visitorDealVisible = false;
 			}
 			bool homeDealVisible = false;
-			if (gameType == GameTypeButton.GameTypes.SoloStandard && homeTeamDeck == player1TeamDeck
+			if (gameType == GameTypeButton.GameTypes.SoloAI && homeTeamDeck == player1TeamDeck
 				|| gameType == GameTypeButton.GameTypes.Network && netMatchController.GetLocalPlayerNum () == homeTeam) {
 				homeDealVisible = true;
 			}
@@ -213,7 +212,7 @@ public partial class GameControlScript : MonoBehaviour
 			netMatchController.localPlayer.NetWaitForMove (activeTeam); 
 		}
 
-		if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1) {
+		if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2) {
 			yield return StartCoroutine (GetComponent<AI> ().PlayCard ());
 		}
 	}
@@ -344,7 +343,7 @@ public partial class GameControlScript : MonoBehaviour
 
 					GetComponent<SaveRestoreGame> ().SaveGame ();
 
-					if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && visitingTeam == Players.Player1) {
+					if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && visitingTeam == Players.Player2) {
 						yield return StartCoroutine (GetComponent<AI> ().DiscardOnDeck ());
 					}
 
@@ -367,7 +366,7 @@ public partial class GameControlScript : MonoBehaviour
 
 					yield return StartCoroutine(mainCamera.GetComponent<CameraController>().AnimateToPlayer (activeTeam, null));
 
-					if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && homeTeam == Players.Player1) {
+					if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && homeTeam == Players.Player2) {
 						yield return StartCoroutine (GetComponent<AI> ().DiscardOnDeck ());
 					}
 
@@ -593,7 +592,7 @@ public partial class GameControlScript : MonoBehaviour
 				// activeTeam has already switched to the home team.
 				opponentOnDeckCard.GetComponent<OnDeckController> ().DeleteAllCards ();
 
-				if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloStandard && homeTeam == Players.Player1) {
+				if (numPlayers == 1 && gameType == GameTypeButton.GameTypes.SoloAI && homeTeam == Players.Player2) {
 					StartCoroutine (GetComponent<AI> ().DiscardOnDeck ());
 				}
 			} else {

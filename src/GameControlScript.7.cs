@@ -159,6 +159,11 @@ public partial class GameControlScript : MonoBehaviour {
                 if ( gameType == GameTypeButton.GameTypes.SoloAI ) {
                     GetComponent<AI>().CalculateCardValues();
                 }
+                // Both team decks are shuffled before play, as the network game does once the teams are synced.
+                if ( gameType != GameTypeButton.GameTypes.Network ) {
+                    StartCoroutine(player1TeamDeck.GetComponent<DeckController>().Shuffle());
+                    StartCoroutine(player2TeamDeck.GetComponent<DeckController>().Shuffle());
+                }
 				// With buy rounds the match starts in the free agent screen and counts up from 0
 				// to maxBuyRounds; a network game does not start the buy coroutine here.
 				if ( preGameBuyRounds > 0 ) {

@@ -280,12 +280,12 @@ public class HandController : MonoBehaviour
     public void SaveOnDeckCard (int cardId)
     {
         GameControlScript.Players player = deck.GetComponent<DeckController> ().player;
-        // The saved card is face down in a solo game when Player1 is active, and in a network game
+        // The saved card is face down in a vs AI game when Player2 (the AI) is active, and in a network game
         // when the active team is the remote player.
         bool showFaceUp = true;
 
-        if ((gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.SoloStandard &&
-            gameController.GetComponent<GameControlScript> ().activeTeam == GameControlScript.Players.Player1) ||
+        if ((gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.SoloAI &&
+            gameController.GetComponent<GameControlScript> ().activeTeam == GameControlScript.Players.Player2) ||
             (gameController.GetComponent<GameControlScript> ().gameType == GameTypeButton.GameTypes.Network &&
             gameController.GetComponent<GameControlScript> ().activeTeam != gameController.GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()))
         {

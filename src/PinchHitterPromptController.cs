@@ -58,7 +58,7 @@ public class PinchHitterPromptController : MonoBehaviour
             if (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Hotseat
                 || GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloStandard
                 || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.SoloAI 
-                    && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player1)
+                    && GetComponent<GameControlScript>().activeTeam != GameControlScript.Players.Player2)
                 || (GetComponent<GameControlScript>().gameType == GameTypeButton.GameTypes.Network
                     && GetComponent<GameControlScript>().activeTeam == GetComponent<GameControlScript>().netMatchController.GetLocalPlayerNum()))
             {

@@ -142,7 +142,8 @@ public class SaveRestoreGame : MonoBehaviour
                 // --- FreeAgentBuyDeck ---
                 FreeAgentBuyDeckController freeAgentBuyDeckController = gameController.GetComponent<LayoutManager>().GetFreeAgentBuyDeck().GetComponent<FreeAgentBuyDeckController>();
                 PlayerPrefs.SetInt("freeAgentBuyDeckCardCount", freeAgentBuyDeckController.cardCount);
-                for (int i = 0; i < freeAgentBuyDeckController.cardCount; i++)
+                // Every slot is written, empty ones as 0: a card sent to the minors leaves a gap.
+                for (int i = 0; i < freeAgentBuyDeckController.maxHandSize; i++)
                 {
                     PlayerPrefs.SetInt("freeAgentBuyDeckCard" + i, freeAgentBuyDeckController.cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId);
                 }
@@ -501,8 +502,8 @@ public class SaveRestoreGame : MonoBehaviour
         // --- FreeAgentBuyDeck ---
         FreeAgentBuyDeckController freeAgentBuyDeckController = gameController.GetComponent<LayoutManager>().GetFreeAgentBuyDeck().GetComponent<FreeAgentBuyDeckController>();
         keepGoing = true;
-        // The deck is rebuilt through AddCard until the first missing or non-positive id, and
-        // never past maxHandSize.
+        // The deck is rebuilt through AddCard until the first missing id, skipping empty slots
+        // (0), and never past maxHandSize.
         for (int i2 = 0; i2 < freeAgentBuyDeckController.maxHandSize && keepGoing; i2++)
         {
             int buyDeckCardId = PlayerPrefs.GetInt("freeAgentBuyDeckCard" + i2, -1);
@@ -510,7 +511,7 @@ public class SaveRestoreGame : MonoBehaviour
             {
                 freeAgentBuyDeckController.AddCard(buyDeckCardId);
             }
-            else
+            else if (buyDeckCardId < 0)
             {
                 keepGoing = false;
             }

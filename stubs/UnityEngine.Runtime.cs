@@ -78,7 +78,7 @@ namespace UnityEngine
 		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
 		public static void Reset()
 		{
-			objects.Clear(); toggled.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
+			objects.Clear(); toggled.Clear(); flipped.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
 			SceneManagement.SceneManager.active = new SceneManagement.Scene();
@@ -90,6 +90,9 @@ namespace UnityEngine
 		/// <summary>An object shown or hidden; it counts as a change only if its state at the frame's end differs from before (scripts that hide a prompt and show it again each frame change nothing).</summary>
 		internal static void Toggled(GameObject g, bool was) => toggled.TryAdd(g, was);
 		static readonly Dictionary<GameObject, bool> toggled = new Dictionary<GameObject, bool>();
+		/// <summary>A control made (un)pressable or a text rewritten; as with Toggled, a value set back within the frame changes nothing.</summary>
+		internal static void Flipped(object owner, object was, Func<object> now) => flipped.TryAdd(owner, (was, now));
+		static readonly Dictionary<object, (object was, Func<object> now)> flipped = new Dictionary<object, (object, Func<object>)>();
 		public static bool KeptOnLoad(GameObject g) => g.transform.root.gameObject.keepOnLoad;
 
 		/// <summary>A ticker that runs once a frame until it answers false (tweens and transitions use it).</summary>
@@ -216,7 +219,7 @@ namespace UnityEngine
 				c.waitingOn = null;
 				bool more = false;
 				Guard(() => { more = c.routine.MoveNext(); return null; });
-				if (c.stopped) return;
+				if (c.stopped && more) return;	// a routine that hid its own object as its last step has still finished: its waiters go on
 				if (!more) { Finish(c); return; }
 				object y = c.routine.Current;
 				if (y is IEnumerator e && !(y is CustomYieldInstruction)) y = StartCoroutine(c.owner, e);
@@ -414,8 +417,9 @@ namespace UnityEngine
 				destroyQueue.Remove(d);
 				DestroyNow(d.obj);
 			}
-			if (toggled.Any(t => t.Key.activeSelf != t.Value)) changed = true;
+			if (toggled.Any(t => t.Key.activeSelf != t.Value) || flipped.Any(f => !Equals(f.Value.now(), f.Value.was))) changed = true;
 			toggled.Clear();
+			flipped.Clear();
 		}
 
 		/// <summary>True while something waits on the clock: a timed coroutine, a tween, an invoke, a scene load or a pending destroy.</summary>
@@ -423,12 +427,12 @@ namespace UnityEngine
 			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
 			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
 
-		/// <summary>Runs frames until nothing has moved or waited on time for a few frames in a row, or until the limit, or until stop answers true.</summary>
+		/// <summary>Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"), or until the limit, or until stop answers true.</summary>
 		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)
 		{
 			int quiet = 0;
 			float end = Time.time + maxSeconds;
-			while (quiet < 3 && Time.time < end && !QuitRequested && !(stop?.Invoke() ?? false))
+			while (quiet < 30 && Time.time < end && !QuitRequested && !(stop?.Invoke() ?? false))
 			{
 				Frame();
 				quiet = Busy ? 0 : quiet + 1;

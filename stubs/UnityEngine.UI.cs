@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		string m_text = "";
-		public string text { get => m_text; set { value ??= ""; if (m_text != value) Runtime.Changed(); m_text = value; } }
+		public string text { get => m_text; set { value ??= ""; if (m_text != value) Runtime.Flipped(this, m_text, () => m_text); m_text = value; } }
 		public bool resizeTextForBestFit;
 	}
 
@@ -31,7 +31,7 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		bool m_interactable = true;
-		public bool interactable { get => m_interactable; set { if (m_interactable != value) Runtime.Changed(); m_interactable = value; } }
+		public bool interactable { get => m_interactable; set { if (m_interactable != value) Runtime.Flipped(this, m_interactable, () => m_interactable); m_interactable = value; } }
 		/// <summary>Keyboard focus has no meaning without a keyboard: nothing to do.</summary>
 		public void Select() { }
 
