@@ -9,18 +9,7 @@ public class GamePlayTests : SceneTest
 	[Fact]
 	public void VsAIGameWaitsForTheHumansFirstFreeAgentBuy()
 	{
-		Start();
-		var settings = Find<GameSettings>();   // filled as the menu's Start button fills it for a vs-AI game
-		settings.launchType = GameSettings.LaunchTypes.StartNew;
-		settings.numPlayers = 1;
-		settings.gameType = GameTypeButton.GameTypes.SoloAI;
-		settings.player1team = CardController.Teams.Boston;
-		settings.player2team = CardController.Teams.NewYork;
-		settings.numBuyRounds = 6;
-		settings.skipPreseason = true;
-		settings.aiDifficulty = GameControlScript.AIDifficulty.Normal;
-		Runtime.LoadScene("GamePlay");
-		Runtime.RunUntilIdle();
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 6, true);
 
 		var game = Find<GameControlScript>();
 		Assert.Equal(GameControlScript.GameStates.FreeAgentBuy1, game.gameState);

@@ -19,17 +19,7 @@ public class ImmediateActionTests : SceneTest
 	/// </summary>
 	void NewGame(Action stage)
 	{
-		Start();
-		var settings = Find<GameSettings>();
-		settings.launchType = GameSettings.LaunchTypes.StartNew;
-		settings.numPlayers = 2;
-		settings.gameType = GameTypeButton.GameTypes.Hotseat;
-		settings.player1team = CardController.Teams.Boston;
-		settings.player2team = CardController.Teams.NewYork;
-		settings.numBuyRounds = 0;
-		settings.skipPreseason = false;
-		Runtime.LoadScene("GamePlay");
-		Runtime.RunUntilIdle();
+		NewGame(GameTypeButton.GameTypes.Hotseat, 2, 0, false);
 		Do("click Continue", "drag player1Hand.1 player1OnDeckCard", "click Continue", "drag player2Hand.1 player2OnDeckCard", "click Continue");
 		game = Find<GameControlScript>();
 		Assert.Equal((GameControlScript.GameStates.NormalPlay, Players.Player1), (game.gameState, game.activeTeam));

@@ -25,6 +25,24 @@ public abstract class SceneTest : IDisposable
 	/// <summary>Starts the program as a user would: the main menu (prefs set before are what it finds saved).</summary>
 	protected void Start() => Program.Start();
 
+	/// <summary>The main menu, then a new game as its Start button launches it: Boston for Player1, New York for Player2 unless given.</summary>
+	protected void NewGame(GameTypeButton.GameTypes type, int numPlayers, int buyRounds, bool skipPreseason,
+		GameControlScript.AIDifficulty difficulty = GameControlScript.AIDifficulty.Normal, CardController.Teams opponent = CardController.Teams.NewYork)
+	{
+		Start();
+		var settings = GameSettings.instance;
+		settings.launchType = GameSettings.LaunchTypes.StartNew;
+		settings.numPlayers = numPlayers;
+		settings.gameType = type;
+		settings.player1team = CardController.Teams.Boston;
+		settings.player2team = opponent;
+		settings.numBuyRounds = buyRounds;
+		settings.skipPreseason = skipPreseason;
+		settings.aiDifficulty = difficulty;
+		Runtime.LoadScene("GamePlay");
+		Runtime.RunUntilIdle();
+	}
+
 	/// <summary>Runs typed commands, one a line, as the user would type them.</summary>
 	protected void Do(params string[] commands)
 	{

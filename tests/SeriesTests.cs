@@ -21,24 +21,6 @@ public class SeriesTests : SceneTest
 	static SeriesScoreboard Series => Game.seriesScoreboard1.GetComponent<SeriesScoreboard>();
 	static bool Shown(string name) => Commands.Find(name) != null;
 
-	/// <summary>A new game as the menu's Start button launches it (Boston for the human, New York for the computer unless given).</summary>
-	void NewGame(GameTypeButton.GameTypes type, int buyRounds, bool skipPreseason, GameControlScript.AIDifficulty difficulty = GameControlScript.AIDifficulty.Normal,
-		CardController.Teams opponent = CardController.Teams.NewYork)
-	{
-		Start();
-		var settings = Find<GameSettings>();
-		settings.launchType = GameSettings.LaunchTypes.StartNew;
-		settings.numPlayers = 1;
-		settings.gameType = type;
-		settings.player1team = CardController.Teams.Boston;
-		settings.player2team = opponent;
-		settings.numBuyRounds = buyRounds;
-		settings.skipPreseason = skipPreseason;
-		settings.aiDifficulty = difficulty;
-		Runtime.LoadScene("GamePlay");
-		Runtime.RunUntilIdle();
-	}
-
 	/// <summary>Lets simulated time pass until the condition holds (or fails the test after the limit), then until nothing moves.</summary>
 	static void WaitFor(Func<bool> done, float seconds = 120)
 	{
@@ -139,7 +121,7 @@ public class SeriesTests : SceneTest
 	[Fact]
 	public void OnDeckPlayerThenPlaysPlaceThreatsResolveHitsScoreRunsAndAddBuyPoints()
 	{
-		NewGame(GameTypeButton.GameTypes.SoloAI, 0, skipPreseason: false);   // a preseason starts with the first game
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: false);   // a preseason starts with the first game
 		var game = Game;
 		Assert.Equal((States.VisitorOnDeck, Players.Player1, true), (game.gameState, game.activeTeam, game.preseason));
 		Hand(Players.Player1).AddCards(new[] { 35, 31, 33, 37, 39, 41 });   // home run, single, ...; 41 may pinch hit
@@ -180,7 +162,7 @@ public class SeriesTests : SceneTest
 	[InlineData(GameControlScript.AIDifficulty.Normal)]
 	public void TheComputerActsForPlayer2OnlyAndWaitsForTheHuman(GameControlScript.AIDifficulty difficulty)
 	{
-		NewGame(GameTypeButton.GameTypes.SoloAI, 2, skipPreseason: true, difficulty);
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 2, skipPreseason: true, difficulty);
 		var game = Game;
 		game.maxBuyRounds = 1;                        // straight to the game after the human's buy
 		game.homeFieldAdvantage = Players.Player1;    // the computer visits
@@ -247,7 +229,7 @@ public class SeriesTests : SceneTest
 	/// <summary>A vs-AI game at the human's first play, the human (visitor) with the given hand and on-deck player, the computer with plain cards.</summary>
 	void AtTheFirstPlay(int onDeck, params int[] hand)
 	{
-		NewGame(GameTypeButton.GameTypes.SoloAI, 0, skipPreseason: false);
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: false);
 		Hand(Players.Player1).AddCards(hand.Prepend(onDeck).ToArray());
 		Hand(Players.Player2).AddCards(new[] { 49, 52, 53, 55 });
 		Game.player1TeamDeck.GetComponent<DeckController>().RemoveCards(hand.Prepend(onDeck).ToArray());   // each card once
@@ -434,7 +416,7 @@ public class SeriesTests : SceneTest
 	[Fact]
 	public void TheSeriesEndsAtFourWinsAskingForARatingOnceWonFourToThreeThenTheMenu()
 	{
-		NewGame(GameTypeButton.GameTypes.SoloAI, 0, skipPreseason: true);
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: true);
 		var game = Game;
 		Hand(Players.Player1).AddCards(new[] { 31 });
 		Hand(Players.Player2).AddCards(new[] { 52 });
@@ -461,7 +443,7 @@ public class SeriesTests : SceneTest
 	[Fact]
 	public void ResumeRestoresTheBuyDeckWithTheGapOfAPlayerSentToTheMinors()
 	{
-		NewGame(GameTypeButton.GameTypes.SoloAI, 6, skipPreseason: true);
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 6, skipPreseason: true);
 		var game = Game;
 		var freeAgents = game.GetComponent<LayoutManager>().GetFreeAgentHand().GetComponent<FreeAgentHandController>();
 		game.GetComponent<FreeAgentBuyPointPromptController>().pointsToSpend = 30;   // enough for two
