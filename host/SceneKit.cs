@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class SceneKit
@@ -39,6 +40,14 @@ public static class SceneKit
 		GameObject g = Make(name, parent, typeof(Image), typeof(Button));
 		Label(name + "Text", g, label);
 		if (onClick != null) g.GetComponent<Button>().onClick.AddListener(() => onClick());
+		return g;
+	}
+
+	/// <summary>A button with its own script, whose click calls that script's handler.</summary>
+	public static GameObject Button<T>(string name, GameObject parent, string label, Func<T, UnityAction> onClick) where T : Component
+	{
+		GameObject g = Button(name, parent, label);
+		g.GetComponent<Button>().onClick.AddListener(onClick(g.AddComponent<T>()));
 		return g;
 	}
 

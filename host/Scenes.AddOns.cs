@@ -20,8 +20,7 @@ public static partial class Scenes
 		addOnsPanel.GetComponent<Purchaser>().addOnDialog = addOnsPanel;
 		Label("headerPanelText", Make("headerPanel", addOnsPanel), "Add-Ons");
 		Button("returnToMainButton", addOnsPanel, "Main Menu", dialog.ReturnToMainScreenClicked);
-		var restore = Button("restorePurchasesButton", addOnsPanel, "Restore Purchases").AddComponent<RestorePurchasesButton>();
-		restore.GetComponent<Button>().onClick.AddListener(restore.ButtonPressed);
+		Button<RestorePurchasesButton>("restorePurchasesButton", addOnsPanel, "Restore Purchases", b => b.ButtonPressed);
 		Action[] tabs = { dialog.AddOn1ButtonPushed, dialog.AddOn2ButtonPushed, dialog.AddOn3ButtonPushed, dialog.AddOn4ButtonPushed, dialog.AddOn5ButtonPushed };
 		for (int n = 1; n <= 5; n++)
 		{

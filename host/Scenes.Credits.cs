@@ -22,16 +22,13 @@ public static partial class Scenes
 		Make("audioSource", null, typeof(AudioSource), typeof(Audio));
 
 		GameObject toolbar = Make("creditsToolbarUI");
-		var menu = Button("mainMenuButton", toolbar, "Main Menu").AddComponent<CreditsMainMenuButton>();
-		menu.GetComponent<Button>().onClick.AddListener(menu.ButtonPressed);
-		var composer = Button("soundclickVisitButton", toolbar, "Composer").AddComponent<CreditsSoundClickVisitButton>();
-		composer.GetComponent<Button>().onClick.AddListener(composer.ButtonPressed);
-		var buy = Button("buyGameButton", toolbar, "Buy").AddComponent<CreditsBoardGameBuyButton>();
-		buy.GetComponent<Button>().onClick.AddListener(buy.ButtonPressed);
-		var visit = Button("visitGameButton", toolbar, "Visit").AddComponent<CreditsBoardGameVisitButton>();
-		visit.GetComponent<Button>().onClick.AddListener(visit.ButtonPressed);
+		Button<CreditsMainMenuButton>("mainMenuButton", toolbar, "Main Menu", b => b.ButtonPressed);
 		// The links wait for their panels: the controller enables them.
-		foreach (Component link in new Component[] { composer, buy, visit }) link.GetComponent<Button>().interactable = false;
+		foreach (GameObject link in new[] {
+			Button<CreditsSoundClickVisitButton>("soundclickVisitButton", toolbar, "Composer", b => b.ButtonPressed),
+			Button<CreditsBoardGameBuyButton>("buyGameButton", toolbar, "Buy", b => b.ButtonPressed),
+			Button<CreditsBoardGameVisitButton>("visitGameButton", toolbar, "Visit", b => b.ButtonPressed) })
+			link.GetComponent<Button>().interactable = false;
 		LinkByName();
 	}
 }

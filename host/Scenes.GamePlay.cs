@@ -238,22 +238,6 @@ public static partial class Scenes
 					}
 	}
 
-	/// <summary>A button whose click calls the handler.</summary>
-	static GameObject Press(GameObject parent, string name, string label, UnityAction click)
-	{
-		GameObject b = Button(name, parent, label);
-		b.GetComponent<Button>().onClick.AddListener(click);
-		return b;
-	}
-
-	/// <summary>A button with its own script, whose click calls that script's handler.</summary>
-	static GameObject Press<T>(GameObject parent, string name, string label, Func<T, UnityAction> click) where T : Component
-	{
-		GameObject b = Button(name, parent, label);
-		b.GetComponent<Button>().onClick.AddListener(click(b.AddComponent<T>()));
-		return b;
-	}
-
 	/// <summary>A hidden panel with the scripts given and its message (when given) as its first text.</summary>
 	static GameObject Panel(string name, GameObject parent, string text, params Type[] scripts)
 	{
@@ -266,16 +250,16 @@ public static partial class Scenes
 	static void Menus(GameObject ui)
 	{
 		var game = Make("gamePlayMenu", ui, typeof(GameplayMenu)).GetComponent<GameplayMenu>();
-		game.quitButton = Press<QuitGameButton>(game.gameObject, "gameQuitButton", "Quit", b => b.ButtonPressed);
-		game.settingsButton = Press<SettingsButton>(game.gameObject, "gameSettingsButton", "Settings", b => b.ButtonPressed);
-		game.otherTeamButton = Press<ShowOtherPlayerButton>(game.gameObject, "otherTeamButton", "Other team", b => b.ButtonPressed);
-		game.freeAgentsButton = Press<ShowFreeAgentButton>(game.gameObject, "freeAgentsButton", "Free agents", b => b.ButtonPressed);
-		game.chatButton = Press<NetworkChatButton>(game.gameObject, "mainScreenNetworkChatButton", "Chat", b => b.ChatButtonPressed);
+		game.quitButton = Button<QuitGameButton>("gameQuitButton", game.gameObject, "Quit", b => b.ButtonPressed);
+		game.settingsButton = Button<SettingsButton>("gameSettingsButton", game.gameObject, "Settings", b => b.ButtonPressed);
+		game.otherTeamButton = Button<ShowOtherPlayerButton>("otherTeamButton", game.gameObject, "Other team", b => b.ButtonPressed);
+		game.freeAgentsButton = Button<ShowFreeAgentButton>("freeAgentsButton", game.gameObject, "Free agents", b => b.ButtonPressed);
+		game.chatButton = Button<NetworkChatButton>("mainScreenNetworkChatButton", game.gameObject, "Chat", b => b.ChatButtonPressed);
 		var fa = Hidden("freeAgentMenu", ui, typeof(FreeAgentMenu)).GetComponent<FreeAgentMenu>();
-		fa.quitButton = Press<QuitGameButton>(fa.gameObject, "freeAgentQuitButton", "Quit", b => b.ButtonPressed);
-		fa.settingsButton = Press<SettingsButton>(fa.gameObject, "freeAgentSettingsButton", "Settings", b => b.ButtonPressed);
-		fa.teamButton = Press<ReturnToPlayerScreenButton>(fa.gameObject, "teamButton", "Team", b => b.ButtonPressed);
-		fa.chatButton = Press<NetworkChatButton>(fa.gameObject, "freeAgentScreenNetworkChatButton", "Chat", b => b.ChatButtonPressed);
+		fa.quitButton = Button<QuitGameButton>("freeAgentQuitButton", fa.gameObject, "Quit", b => b.ButtonPressed);
+		fa.settingsButton = Button<SettingsButton>("freeAgentSettingsButton", fa.gameObject, "Settings", b => b.ButtonPressed);
+		fa.teamButton = Button<ReturnToPlayerScreenButton>("teamButton", fa.gameObject, "Team", b => b.ButtonPressed);
+		fa.chatButton = Button<NetworkChatButton>("freeAgentScreenNetworkChatButton", fa.gameObject, "Chat", b => b.ChatButtonPressed);
 	}
 
 	/// <summary>The prompts that the game controller's helpers show and hide as the game goes.</summary>
@@ -283,23 +267,21 @@ public static partial class Scenes
 	{
 		GameObject buy = Panel("freeAgentBuyPointPrompt", ui, "");
 		var points = gc.GetComponent<FreeAgentBuyPointPromptController>();
-		Press(buy, "doneButton", "Done", points.RefuseFreeAgentBuy);
-		Press(buy, "passButton", "Pass", points.PassFreeAgentBuy);
+		Button("doneButton", buy, "Done", points.RefuseFreeAgentBuy);
+		Button("passButton", buy, "Pass", points.PassFreeAgentBuy);
 		Panel("buyRoundInfoPrompt", ui, "");
 		Panel("freeAgentSendToMinorsPrompt", ui, "");
-		Press(Panel("pinchHitterPrompt", ui, "You may place a player from your hand in your On Deck area (drag it there) and draw a new card."),
-			"refusePlacementButton", "No thanks", gc.GetComponent<PinchHitterPromptController>().RefusePlacementButtonPressed);
+		Button("refusePlacementButton", Panel("pinchHitterPrompt", ui, "You may place a player from your hand in your On Deck area (drag it there) and draw a new card."), "No thanks", gc.GetComponent<PinchHitterPromptController>().RefusePlacementButtonPressed);
 		Panel("pinchHitter2Prompt", ui, "Pinch hitter: drag your On Deck player or the top card of your deck to your discards.");
 		Panel("discardPinchHitterPrompt", ui, "The game is over: move your On Deck player to the top of your deck or to the Dugout.");
-		Press(Panel("visitorsSavePrompt", ui, "Visitor save: drag your On Deck player or the top card of your deck to the Dugout."),
-			"refuseVisitorSaveButton", "No thanks", gc.GetComponent<VisitorsSavePromptController>().RefuseVisitorSaveButtonPressed);
-		Press(Panel("twoPlayerDeviceTransferPrompt", ui, ""), "deviceTransferButton", "Continue", gc.GetComponent<TwoPlayerDeviceTransferPrompt>().ButtonPressed);
+		Button("refuseVisitorSaveButton", Panel("visitorsSavePrompt", ui, "Visitor save: drag your On Deck player or the top card of your deck to the Dugout."), "No thanks", gc.GetComponent<VisitorsSavePromptController>().RefuseVisitorSaveButtonPressed);
+		Button("deviceTransferButton", Panel("twoPlayerDeviceTransferPrompt", ui, ""), "Continue", gc.GetComponent<TwoPlayerDeviceTransferPrompt>().ButtonPressed);
 		Panel("cardPlayInfoPrompt", ui, "", typeof(UIPromptAnimations));
 		Panel("aiInfoPrompt", ui, "");
 		Panel("extraInningPrompt", ui, "Extra inning!", typeof(ExtraInningPrompt2Controller), typeof(UIPromptAnimations));
 		GameObject quit = Panel("quitGameDialog", ui, "Quit this game?");
-		Press(quit, "quitYesButton", "Yes", gc.GetComponent<QuitGameDialog>().YesButtonPressed);
-		Press(quit, "quitNoButton", "No", gc.GetComponent<QuitGameDialog>().NoButtonPressed);
+		Button("quitYesButton", quit, "Yes", gc.GetComponent<QuitGameDialog>().YesButtonPressed);
+		Button("quitNoButton", quit, "No", gc.GetComponent<QuitGameDialog>().NoButtonPressed);
 
 		GameObject end = Panel("endOfGamePrompt", ui, null, typeof(UIPromptAnimations));
 		var eog = gc.GetComponent<EndOfGamePromptController>();
@@ -312,10 +294,10 @@ public static partial class Scenes
 			Label("player1" + stat, end);
 			Label("player2" + stat, end);
 		}
-		Press(end, "endOfGameContinueButton", "Continue", eog.ButtonPressed);
+		Button("endOfGameContinueButton", end, "Continue", eog.ButtonPressed);
 		var rate = Panel("rateAppDlg", ui, "Enjoying the game? Please rate it.", typeof(RateAppDlg)).GetComponent<RateAppDlg>();
-		Press(rate.gameObject, "rateAppYesButton", "Rate it", rate.YesButtonPressed);
-		Press(rate.gameObject, "rateAppNoButton", "No thanks", rate.NoButtonPressed);
+		Button("rateAppYesButton", rate.gameObject, "Rate it", rate.YesButtonPressed);
+		Button("rateAppNoButton", rate.gameObject, "No thanks", rate.NoButtonPressed);
 	}
 
 	/// <summary>The card views over the board: zoom, minors selection, clone choice and the close-up of a card.</summary>
@@ -329,23 +311,23 @@ public static partial class Scenes
 		Pager(selection.gameObject, selection.Shift, "Select", selection.ExitButtonPressed);
 		var clone = Panel("cloneSelector", ui, "Choose the action to clone:", typeof(CloneSelector)).GetComponent<CloneSelector>();
 		GameObject buttons = Make("buttonPanel", clone.gameObject);
-		clone.buttons = Enumerable.Range(1, CloneSelector.maxButtons).Select(i => Press<CloneSelectorButton>(buttons, "cloneButton" + i, "", b => b.ButtonPressed)).ToArray();
+		clone.buttons = Enumerable.Range(1, CloneSelector.maxButtons).Select(i => Button<CloneSelectorButton>("cloneButton" + i, buttons, "", b => b.ButtonPressed)).ToArray();
 		var closeUp = Panel("cardCloseUpDialog", ui, null, typeof(CardCloseUpDialog)).GetComponent<CardCloseUpDialog>();
 		Make("cardImage", closeUp.gameObject, typeof(RawImage));
 		Label("textArea", closeUp.gameObject);
 		Make("playerPortrait", closeUp.gameObject);
 		Label("userIdtextArea", closeUp.gameObject);
-		Press(closeUp.gameObject, "closeUpContinueButton", "Continue", closeUp.ContinueButtonPressed);
+		Button("closeUpContinueButton", closeUp.gameObject, "Continue", closeUp.ContinueButtonPressed);
 		LinkIn(closeUp.gameObject);
 	}
 
 	/// <summary>The card count and the buttons of a panel that pages through cards ("&lt;" shows the one before).</summary>
-	static void Pager(GameObject panel, Action<int> shift, string exit, UnityAction close)
+	static void Pager(GameObject panel, Action<int> shift, string exit, Action close)
 	{
 		Label("cardCountTxt", panel);
-		Press(panel, "leftButton", "<", () => shift(1));
-		Press(panel, "rightButton", ">", () => shift(-1));
-		Press(panel, panel.name + "ExitButton", exit, close);
+		Button("leftButton", panel, "<", () => shift(1));
+		Button("rightButton", panel, ">", () => shift(-1));
+		Button(panel.name + "ExitButton", panel, exit, close);
 		LinkIn(panel);
 	}
 
@@ -360,13 +342,13 @@ public static partial class Scenes
 		Label("fastAnimationToggleText", Make("fastAnimationToggle", settingsUI, typeof(Toggle)), "Fast animations");
 		Make("onlineHandleText", settingsUI, typeof(InputField));
 		Label("onlineStatsText", settingsUI);
-		Press(settingsUI, "clearOnlineStatsButton", "Clear record", settings.ClearOnlineStatsButtonPressed);
-		Press<RateAppButton>(settingsUI, "settingsRateAppBtn", "Rate this app", b => b.ButtonPressed);
-		Press<ReturnToGameButton>(Hidden("settingsToolbarUI", ui), "returnToGameButton", "Return to game", b => b.ButtonPressed);
+		Button("clearOnlineStatsButton", settingsUI, "Clear record", settings.ClearOnlineStatsButtonPressed);
+		Button<RateAppButton>("settingsRateAppBtn", settingsUI, "Rate this app", b => b.ButtonPressed);
+		Button<ReturnToGameButton>("returnToGameButton", Hidden("settingsToolbarUI", ui), "Return to game", b => b.ButtonPressed);
 		// The rulebook, opened from the settings: its pages beyond the settings screen, and the toolbar that returns to the settings.
-		Press<UserManualButton>(settingsUI, "userManualButton", "Rulebook", b => b.ButtonPressed);
+		Button<UserManualButton>("userManualButton", settingsUI, "Rulebook", b => b.ButtonPressed);
 		ManualPages(Make("userManual", null, typeof(UserManualControllerScript)), new Vector3(250, 0, 0), false);
-		Press<ReturnToSettingsButton>(Hidden("userManualToolbar", ui), "returnToSettingsButton", "Return to settings", b => b.ButtonPressed);
+		Button<ReturnToSettingsButton>("returnToSettingsButton", Hidden("userManualToolbar", ui), "Return to settings", b => b.ButtonPressed);
 	}
 
 	/// <summary>The hidden panel of the AI checks: a button per AITest script, with its own pass and fail marks beside it.</summary>
@@ -398,44 +380,44 @@ public static partial class Scenes
 		Make("matchPasswordTextfield", lobby.gameObject, typeof(InputField));
 		Label("privateMatchToggleText", Make("privateMatchToggle", lobby.gameObject, typeof(Toggle)), "Private game");
 		Get("privateMatchToggle").GetComponent<Toggle>().onValueChanged.AddListener(on => lobby.PrivateGameToggleValueChanged());
-		Press(lobby.gameObject, "startGameButton", "Create game", lobby.CreateGameButtonPressed);
-		Press(lobby.gameObject, "findGamesButton", "Find games", lobby.FindGamesButtonPressed);
-		Press(lobby.gameObject, "closeLobbyButton", "Close", lobby.CloseButtonPressed);
+		Button("startGameButton", lobby.gameObject, "Create game", lobby.CreateGameButtonPressed);
+		Button("findGamesButton", lobby.gameObject, "Find games", lobby.FindGamesButtonPressed);
+		Button("closeLobbyButton", lobby.gameObject, "Close", lobby.CloseButtonPressed);
 
 		var list = Panel("networkGameListUI", net, "Games", typeof(NetworkGameListUI)).GetComponent<NetworkGameListUI>();
 		Make("gameListContentPanel", list.gameObject);
-		Press(list.gameObject, "closeGameListButton", "Close", list.CloseButtonPressed);
+		Button("closeGameListButton", list.gameObject, "Close", list.CloseButtonPressed);
 		var row = Hidden("networkGameListRowPrefab", null, typeof(NetworkGameListRow)).GetComponent<NetworkGameListRow>();
 		row.gameNameText = Label("gameNameText", row.gameObject);
 		row.privateGameText = Label("privateGameText", row.gameObject, "Private");
-		row.joinButton = Press(row.gameObject, "joinButton", "Join", row.JoinMatchButtonPressed);
+		row.joinButton = Button("joinButton", row.gameObject, "Join", row.JoinMatchButtonPressed);
 
 		var configure = Panel("configureNetworkGameDialog", net, null, typeof(NetworkClientConfigureGameDialog)).GetComponent<NetworkClientConfigureGameDialog>();
 		Label("titleText", configure.gameObject);
-		Press(configure.gameObject, "teamBackButton", "<", configure.DecrementButtonPressed);
-		Press(configure.gameObject, "teamButton", "", configure.IncrementButtonPressed);
+		Button("teamBackButton", configure.gameObject, "<", configure.DecrementButtonPressed);
+		Button("teamButton", configure.gameObject, "", configure.IncrementButtonPressed);
 		Label("skipSeasonToggleText", Make("skipSeasonToggle", configure.gameObject, typeof(Toggle)), "Skip preseason");
 		Label("useExpansionsToggleText", Make("useExpansionsToggle", configure.gameObject, typeof(Toggle)), "Use expansions");
-		Press(configure.gameObject, "configureOkButton", "OK", configure.OKButtonPressed);
+		Button("configureOkButton", configure.gameObject, "OK", configure.OKButtonPressed);
 
 		var handle = Panel("userHandleDialog", net, "Your online name:", typeof(NetworkUserHandleDialog)).GetComponent<NetworkUserHandleDialog>();
 		Make("userHandleField", handle.gameObject, typeof(InputField));
-		Press(handle.gameObject, "okButton", "OK", handle.OKButtonPressed);
+		Button("okButton", handle.gameObject, "OK", handle.OKButtonPressed);
 		var password = Panel("passwordDialog", net, "Password:", typeof(NetworkGamePasswordDialog)).GetComponent<NetworkGamePasswordDialog>();
 		Make("passwordField", password.gameObject, typeof(InputField));
-		Press(password.gameObject, "passwordOkButton", "OK", password.OKButtonPressed);
+		Button("passwordOkButton", password.gameObject, "OK", password.OKButtonPressed);
 		var waiting = Panel("waitingForConnectionDialog", net, "Waiting for an opponent to join...", typeof(NetworkWaitingToConnectDialog)).GetComponent<NetworkWaitingToConnectDialog>();
-		Press(waiting.gameObject, "waitingCancelButton", "Cancel", waiting.CancelButtonPressed);
+		Button("waitingCancelButton", waiting.gameObject, "Cancel", waiting.CancelButtonPressed);
 
 		var error = Panel("errorDialog", net, null, typeof(NetworkConfirmDialog)).GetComponent<NetworkConfirmDialog>();
-		Press(error.gameObject, "errorOkButton", "OK", error.OkButtonPressed);
+		Button("errorOkButton", error.gameObject, "OK", error.OkButtonPressed);
 		var joinFail = Panel("networkJoinFailDialog", net, null, typeof(NetworkJoinFailDialog)).GetComponent<NetworkJoinFailDialog>();
-		Press(joinFail.gameObject, "joinFailOkButton", "OK", joinFail.OkButtonPressed);
+		Button("joinFailOkButton", joinFail.gameObject, "OK", joinFail.OkButtonPressed);
 		var reconnect = Panel("networkReconnectDialog", net, null, typeof(NetworkReconnectDialog)).GetComponent<NetworkReconnectDialog>();
-		Press(reconnect.gameObject, "reconnectRetryButton", "Retry", reconnect.RetryButtonPressed);
-		Press(reconnect.gameObject, "reconnectOkButton", "OK", reconnect.OkButtonPressed);
+		Button("reconnectRetryButton", reconnect.gameObject, "Retry", reconnect.RetryButtonPressed);
+		Button("reconnectOkButton", reconnect.gameObject, "OK", reconnect.OkButtonPressed);
 		var mismatch = Panel("versionMismatchDialog", net, null, typeof(NetworkVersionMismatchDialog)).GetComponent<NetworkVersionMismatchDialog>();
-		Press(mismatch.gameObject, "versionMismatchOkButton", "OK", mismatch.OkButtonPressed);
+		Button("versionMismatchOkButton", mismatch.gameObject, "OK", mismatch.OkButtonPressed);
 		foreach (GameObject d in new[] { error.gameObject, joinFail.gameObject, reconnect.gameObject, mismatch.gameObject }) Label("messageField", d);
 		foreach (string name in new[] { "networkMessageDialog", "networkConnectionMessageDialog", "networkGameMessageDialog" })
 			Label("textArea", Panel(name, net, null, typeof(NetworkMessageDialog)));
@@ -444,15 +426,15 @@ public static partial class Scenes
 		var send = Panel("sendChatDialog", net, null, typeof(NetworkSendChatDialog)).GetComponent<NetworkSendChatDialog>();
 		foreach (GameObject d in new[] { view.gameObject, send.gameObject }) Label("headerText", Make("headerPanel", d, typeof(Image)));
 		Label("textArea", view.gameObject);
-		Press(view.gameObject, "chatReplyButton", "Reply", view.ReplyButtonPressed);
-		Press(view.gameObject, "chatCloseButton", "Close", view.CloseButtonPressed);
+		Button("chatReplyButton", view.gameObject, "Reply", view.ReplyButtonPressed);
+		Button("chatCloseButton", view.gameObject, "Close", view.CloseButtonPressed);
 		Make("textArea", send.gameObject, typeof(InputField));
-		Press(send.gameObject, "sendButton", "Send", send.SendButtonPressed);
-		Press(send.gameObject, "chatCancelButton", "Cancel", send.CancelButtonPressed);
+		Button("sendButton", send.gameObject, "Send", send.SendButtonPressed);
+		Button("chatCancelButton", send.gameObject, "Cancel", send.CancelButtonPressed);
 		var disconnect = Panel("networkServerDisconnectDialog", net, "Your opponent has left the game.", typeof(NetworkServerDisconnectDialog)).GetComponent<NetworkServerDisconnectDialog>();
-		Press(disconnect.gameObject, "disconnectExitButton", "Exit", disconnect.ExitButtonPushed);
+		Button("disconnectExitButton", disconnect.gameObject, "Exit", disconnect.ExitButtonPushed);
 		var killed = Panel("networkGameKilledDialog", net, "The game has ended.", typeof(NetworkGameKilledDialog)).GetComponent<NetworkGameKilledDialog>();
-		Press(killed.gameObject, "gameKilledExitButton", "Exit", killed.ExitButtonPressed);
+		Button("gameKilledExitButton", killed.gameObject, "Exit", killed.ExitButtonPressed);
 		Hidden("networkInputBlockingPanel", net);
 		foreach (Transform dialog in net.transform) LinkIn(dialog.gameObject);
 		LinkIn(row.gameObject);

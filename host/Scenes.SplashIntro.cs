@@ -26,9 +26,9 @@ public static partial class Scenes
 		// The main menu and its toolbar, shown by MainMenu.Start.
 		GameObject main = Hidden("mainMenuUI", ui), toolbar = Hidden("mainMenuToolbarUI", ui);
 		Button("startButton", main, "Start", menu.StartBtn);
-		ScriptButton<ResumeButton>("resumeButton", main, "Resume", b => b.ButtonPressed);
-		ScriptButton<RulebookButton>("rulebookButton", main, "Rulebook", b => b.ButtonPressed);
-		ScriptButton<StartTutorialButton>("beginTutorialButton", main, "Tutorial", b => b.ButtonPressed);
+		Button<ResumeButton>("resumeButton", main, "Resume", b => b.ButtonPressed);
+		Button<RulebookButton>("rulebookButton", main, "Rulebook", b => b.ButtonPressed);
+		Button<StartTutorialButton>("beginTutorialButton", main, "Tutorial", b => b.ButtonPressed);
 		Button("settingsButton", toolbar, "Settings", menu.SettingsBtn);
 		Button("creditsButton", toolbar, "Credits", menu.CreditsBtn);
 		Button("addOnsButton", toolbar, "Add-ons", menu.AddOnsBtn);
@@ -39,20 +39,20 @@ public static partial class Scenes
 		GameObject panel = Make("configurePanel", Make("configureOuterPanel", config));
 		Label("headerText", panel, "New Game");
 		Label("numPlayersLabel", panel, "Number of players");
-		ScriptButton<NumPlayersButton>("numPlayersButton", panel, "1", b => b.ButtonPushed);
+		Button<NumPlayersButton>("numPlayersButton", panel, "1", b => b.ButtonPushed);
 		Label("gameTypeLabel", panel, "Game type");
-		ScriptButton<GameTypeButton>("gameTypeButton", panel, "vs AI", b => b.ButtonPushed);
-		var help = ScriptButton<WhatIsThisButton>("whatIsGameTypeButton", panel, "What is this?", b => b.ButtonPressed).GetComponent<WhatIsThisButton>();
+		Button<GameTypeButton>("gameTypeButton", panel, "vs AI", b => b.ButtonPushed);
+		var help = Button<WhatIsThisButton>("whatIsGameTypeButton", panel, "What is this?", b => b.ButtonPressed).GetComponent<WhatIsThisButton>();
 		Picker<TeamButton>(Make("player1Area", panel), "player1TeamLabel", "Player 1 team", "player1TeamButton", b => b.IncrementButtonPressed, b => b.DecrementButtonPressed);
 		Picker<TeamButton>(Hidden("player2Area", panel), "player2TeamLabel", "Player 2 team", "player2TeamButton", b => b.IncrementButtonPressed, b => b.DecrementButtonPressed);
 		Picker<NumBuyRoundsButton>(Make("numBuyRoundsArea", panel), "difficultyLabel", "Difficulty", "numBuyRoundsButton", b => b.IncrementButtonPressed, b => b.DecrementButtonPressed);
 		Label("skipPreseasonToggleText", Make("skipPreseasonToggle", panel, typeof(Toggle)), "Skip preseason");
-		ScriptButton<StartButton>("configStartButton", panel, "Start", b => b.ButtonPressed);
+		Button<StartButton>("configStartButton", panel, "Start", b => b.ButtonPressed);
 		GameObject buy = Make("buyBoardgamePanel", config);
-		var info = ScriptButton<BoardgameInfoButton>("boardgameInfoButton", buy, "Board game", b => b.ButtonPressed).GetComponent<BoardgameInfoButton>();
-		ScriptButton<BuyBoardgameButton>("buyBoardgameButton", buy, "Buy the board game", b => b.ButtonPressed);
+		var info = Button<BoardgameInfoButton>("boardgameInfoButton", buy, "Board game", b => b.ButtonPressed).GetComponent<BoardgameInfoButton>();
+		Button<BuyBoardgameButton>("buyBoardgameButton", buy, "Buy the board game", b => b.ButtonPressed);
 		GameObject boardGame = Hidden("boardGameInfoDialog", config);
-		ScriptButton<VisitBoardgameButton>("visitBoardgameButton", boardGame, "Visit website", b => b.ButtonPressed);
+		Button<VisitBoardgameButton>("visitBoardgameButton", boardGame, "Visit website", b => b.ButtonPressed);
 		Button("closeBoardgameInfoButton", boardGame, "Close", info.CloseBoardgameInfoButtonPressed);
 		foreach (var (name, text) in new[] {
 			("soloAIGameHelp", "vs AI: you play one team, the computer plays the other; the difficulty sets how well it plays."),
@@ -73,9 +73,9 @@ public static partial class Scenes
 		{
 			GameObject row = Make($"expansion{i}Panel", dialog);
 			Label($"expansion{i}Txt", row, $"Expansion {i}");
-			ScriptButton<ExpansionEnabledButton>($"expansion{i}Button", row, "Disabled", b => b.ButtonPressed);
+			Button<ExpansionEnabledButton>($"expansion{i}Button", row, "Disabled", b => b.ButtonPressed);
 		}
-		ScriptButton<ExpansionPanelStartButton>("expansionPanelStartButton", dialog, "Start", b => b.ButtonPressed);
+		Button<ExpansionPanelStartButton>("expansionPanelStartButton", dialog, "Start", b => b.ButtonPressed);
 
 		// The settings, beside the menu.
 		GameObject settingsUI = Hidden("settingsUI", ui, typeof(Settings));
@@ -88,7 +88,7 @@ public static partial class Scenes
 		Make("onlineHandleText", settingsUI, typeof(InputField));
 		Label("onlineStatsText", settingsUI);
 		Button("clearOnlineStatsButton", settingsUI, "Clear record", settings.ClearOnlineStatsButtonPressed);
-		ScriptButton<RateAppButton>("rateAppButton", settingsUI, "Rate this app", b => b.ButtonPressed);
+		Button<RateAppButton>("rateAppButton", settingsUI, "Rate this app", b => b.ButtonPressed);
 		Button("settingsMainMenuButton", Hidden("settingsToolbarUI", ui), "Main Menu", settings.MainMenuBtn);
 
 		Label("pleaseWaitText", Hidden("pleaseWaitDialog", ui, typeof(WaitPanel)), "Please wait...");
@@ -110,19 +110,11 @@ public static partial class Scenes
 		LinkByName();
 	}
 
-	/// <summary>A button with its own script, whose handler runs on click.</summary>
-	static GameObject ScriptButton<T>(string name, GameObject parent, string label, Func<T, UnityAction> handler) where T : Component
-	{
-		GameObject g = SceneKit.Button(name, parent, label);
-		g.GetComponent<Button>().onClick.AddListener(handler(g.AddComponent<T>()));
-		return g;
-	}
-
 	/// <summary>A value that a click on it steps forward, with its label before it and a "&lt;" button after it that steps it back.</summary>
 	static void Picker<T>(GameObject area, string labelName, string label, string name, Func<T, UnityAction> next, Func<T, UnityAction> back) where T : Component
 	{
 		Label(labelName, area, label);
-		T script = ScriptButton(name, area, "", next).GetComponent<T>();
+		T script = Button(name, area, "", next).GetComponent<T>();
 		SceneKit.Button(name.Replace("Button", "Back"), area, "<", () => back(script)());
 	}
 }

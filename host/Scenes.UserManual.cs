@@ -19,8 +19,7 @@ public static partial class Scenes
 		mainCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
 		GameObject userManual = Make("userManual", null, typeof(UserManualControllerScript));
 		ManualPages(userManual, Vector3.zero, true);	// the scene opens on the first page
-		var exit = Button("exitButton", null, "Exit").AddComponent<ExitButton>();
-		exit.GetComponent<Button>().onClick.AddListener(exit.ButtonPressed);
+		Button<ExitButton>("exitButton", null, "Exit", b => b.ButtonPressed);
 		// The view: which page, the camera's centre over it and how much of it shows.
 		Commands.Board = () => SceneManager.GetActiveScene().name != "UserManual" ? Enumerable.Empty<string>()
 			: userManual.GetComponentsInChildren<PinchZoom>().Select(p => string.Format(CultureInfo.InvariantCulture,
