@@ -38,12 +38,13 @@ public static class Commands
 
 	/// <summary>
 	/// Runs frames until nothing moves or waits on the clock, or until a second after a button that was there
-	/// but could not be pressed offers itself: the scripts wait for the user there.
+	/// but could not be pressed offers itself and nothing waits on the clock: the scripts wait for the user there.
+	/// Things that have moved for 3 s with nothing waiting on the clock move for good (a pulsing highlight).
 	/// </summary>
 	static void Settle()
 	{
 		var known = new Dictionary<GameObject, bool>();
-		float stopAt = float.MaxValue;
+		float stopAt = float.MaxValue, moving = 0;
 		Runtime.RunUntilIdle(() =>
 		{
 			foreach (var g in Runtime.AllObjects())
@@ -53,7 +54,9 @@ public static class Commands
 				if (pressable && known.TryGetValue(g, out bool was) && !was && stopAt == float.MaxValue) stopAt = Time.time + 1f;
 				known[g] = pressable;
 			}
-			return Time.time >= stopAt;
+			if (Runtime.Waiting && stopAt != float.MaxValue) stopAt = Math.Max(stopAt, Time.time + 1f);   // the scripts still wait on the clock
+			moving = Runtime.Waiting || !Runtime.Busy ? 0 : moving + Time.deltaTime;
+			return Time.time >= stopAt || moving > 3f;
 		});
 	}
 

@@ -47,7 +47,9 @@ public static partial class Scenes
 		var page = UnityEngine.Object.FindObjectOfType<UserManualControllerScript>()?.pages.FirstOrDefault(g => g.activeInHierarchy
 			&& Math.Abs(g.transform.position.x - at.x) * 2 < g.transform.localScale.x && Math.Abs(g.transform.position.z - at.z) * 2 < g.transform.localScale.z);
 		lines.Add($"view: {(page != null ? "rulebook, " + page.name : camera.displayShown == CameraController.Display.Player ? camera.playerShown + "'s board" : camera.displayShown.ToString())}");
-		lines.Add($"score: {Team(game.visitingTeam)} {score.visitorScore} - {Team(game.homeTeam)} {score.homeScore}; {(game.preseason ? "season" : "World Series")} " +
+		if (camera.displayShown == CameraController.Display.TutorialStart) return;	// the tutorial's course list, not a board
+		string Shown(GameObject text) => text.GetComponent<TMPro.TextMeshProUGUI>().text;
+		lines.Add($"score: {Shown(score.visitingTeamText)} {score.visitorScore} - {Shown(score.homeTeamText)} {score.homeScore}; {(game.preseason ? "season" : "World Series")} " +
 			$"{Team(Players.Player1)} {series.GetGamesWon(Players.Player1)} - {Team(Players.Player2)} {series.GetGamesWon(Players.Player2)}");
 		foreach (Players p in new[] { Players.Player1, Players.Player2 })
 		{

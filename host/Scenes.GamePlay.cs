@@ -25,6 +25,17 @@ public static partial class Scenes
 
 	public static void GamePlay()
 	{
+		GameObject ui = Board();
+		Button<ReturnToGameButton>("returnToGameButton", Get("settingsToolbarUI"), "Return to game", b => b.ButtonPressed);
+		Network(ui);
+		AITests(ui);
+		LinkBoard();
+	}
+
+	/// <summary>The boards, the game controller with its helpers, and the UI over them (menus, prompts, card views, settings): the part that
+	/// scene "Tutorial" shares. Returns the UI's root.</summary>
+	static GameObject Board()
+	{
 		// The camera first: its Start must find the transition before GameControlScript.Start wipes to the free agents.
 		GameObject cam = Make("mainCamera", null, typeof(Camera), typeof(CameraController), typeof(CameraTransition));
 		cam.tag = "MainCamera";
@@ -94,9 +105,12 @@ public static partial class Scenes
 		Prompts(ui, gc);
 		Panels(ui);
 		SettingsScreen(ui);
-		Network(ui);
-		AITests(ui);
+		return ui;
+	}
 
+	/// <summary>Links the scene's scripts to the board's objects: the names that differ (and those given), then every unset field by name.</summary>
+	static void LinkBoard(params (string field, string to)[] more)
+	{
 		// Links where the field's name is not the object's.
 		var aliases = new List<(string field, string to)>
 		{
@@ -115,7 +129,7 @@ public static partial class Scenes
 			foreach (string b in new[] { "First", "Second", "Third" })
 				aliases.AddRange(new[] { (p + b + "BasePawn", p + "Team" + b + "BasePawn"), (p + b + "Base", p + "Team" + b + "BasePawn") });
 		}
-		LinkIn(null, aliases.Select(a => (a.field, Get(a.to))).ToArray());
+		LinkIn(null, aliases.Concat(more).Select(a => (a.field, Get(a.to))).Where(a => a.Item2 != null).ToArray());
 		LinkByName();
 
 		foreach (var a in Runtime.AllObjects().SelectMany(g => g.GetComponents<ObjectAnimator>())) a.positionSpeed = 100;
@@ -344,7 +358,7 @@ public static partial class Scenes
 		Label("onlineStatsText", settingsUI);
 		Button("clearOnlineStatsButton", settingsUI, "Clear record", settings.ClearOnlineStatsButtonPressed);
 		Button<RateAppButton>("settingsRateAppBtn", settingsUI, "Rate this app", b => b.ButtonPressed);
-		Button<ReturnToGameButton>("returnToGameButton", Hidden("settingsToolbarUI", ui), "Return to game", b => b.ButtonPressed);
+		Hidden("settingsToolbarUI", ui);
 		// The rulebook, opened from the settings: its pages beyond the settings screen, and the toolbar that returns to the settings.
 		Button<UserManualButton>("userManualButton", settingsUI, "Rulebook", b => b.ButtonPressed);
 		ManualPages(Make("userManual", null, typeof(UserManualControllerScript)), new Vector3(250, 0, 0), false);

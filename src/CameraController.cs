@@ -179,14 +179,18 @@ public class CameraController : MonoBehaviour
     }
 
     /// <summary>
-    /// Any previous display other than Player, including TutorialStart, returns to the free-agent
-    /// board.
+    /// Returns to the last player's board or the tutorial's course list; any other previous display
+    /// returns to the free-agent board.
     /// </summary>
     public void ReturnFromSettings()
     {
         if (this.prevDisplayShown == Display.Player)
         {
             this.ShowLastPlayer();
+        }
+        else if (this.prevDisplayShown == Display.TutorialStart)
+        {
+            this.ShowTutorial();
         }
         else
         {

@@ -176,7 +176,7 @@ public partial class GameControlScript : MonoBehaviour
 
     public float globalPause = 0.5f;
 
-    public int saveImmActionNext;
+    public int saveImmActionNext = -1;
 
     public GameObject selectionDialog;
     public GameObject cardPlayInfoPrompt;

@@ -133,7 +133,7 @@ public partial class TutorialControl : MonoBehaviour
 
         nextButton.GetComponent<Button>().interactable = true;
 
-        tutorialText.GetComponentInChildren<Text>().text = "The Immediate Action gets resolved first...";
+        tutorialText.GetComponentInChildren<Text>(true).text = "The Immediate Action gets resolved first...";
         card2ImmediateActionHighlighter.gameObject.SetActive(true);
 
         // Tablets skip the zoom, so the panel is placed without a camera move there.
@@ -269,7 +269,7 @@ public partial class TutorialControl : MonoBehaviour
         }
         gameObject.GetComponent<LayoutManager>().GetHandCard3PlayerTypeHighlighter().SetActive(false);
 
-        tutorialText.GetComponentInChildren<Text>().text = "There are 4 types of hits that appear in threatened hit boxes. A single will move your batter to 1st base. Other runners will advance at least one base.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "There are 4 types of hits that appear in threatened hit boxes. A single will move your batter to 1st base. Other runners will advance at least one base.";
         // Anchor at the right edge, vertically centred, inset by half the panel width plus 5.
         tutorialPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-(tutorialPanel.GetComponent<RectTransform>().rect.width / 2) - 5, 0);
         tutorialPanel.GetComponent<RectTransform>().anchorMax = new Vector2(1, 0.5f);
@@ -325,7 +325,7 @@ public partial class TutorialControl : MonoBehaviour
         player1HomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(CardController.Speed.Average, CardController.HitTypes.Double, false, false);
 
 
-        tutorialText.GetComponentInChildren<Text>().text = "A double will move your batter to 2nd base. Other runners will advance at least 2 bases.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "A double will move your batter to 2nd base. Other runners will advance at least 2 bases.";
 
         if (!MainMenu.isTablet())
         {
@@ -391,7 +391,7 @@ public partial class TutorialControl : MonoBehaviour
         // The same slow runner against a triple shows that other runners score.
         player1HomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(CardController.Speed.Average, CardController.HitTypes.Triple, false, false);
 
-        tutorialText.GetComponentInChildren<Text>().text = "A triple will move your batter to 3rd base. Other runners will score.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "A triple will move your batter to 3rd base. Other runners will score.";
 
         tutorialPanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(-(tutorialPanel.GetComponent<RectTransform>().rect.width / 2) - 5, 0);
         tutorialPanel.GetComponent<RectTransform>().anchorMax = new Vector2(1, 0.5f);
@@ -451,7 +451,7 @@ public partial class TutorialControl : MonoBehaviour
         // With a home run the batter scores as well as the runner.
         player1HomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(CardController.Speed.Average, CardController.HitTypes.HomeRun, false, false);
 
-        tutorialText.GetComponentInChildren<Text>().text = "A home run will allow your batter to score. Other runners will also score.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "A home run will allow your batter to score. Other runners will also score.";
 
         SetTutorialPanelPosition(TutorialPanelPosition.CenterRight);
 
@@ -489,7 +489,7 @@ public partial class TutorialControl : MonoBehaviour
 
         player1BatterThreatenedHitsHighlighter.SetActive(false);
 
-        tutorialText.GetComponentInChildren<Text>().text = "Batters are rated for how quickly they can run around the bases. There are 3 speeds: Slow, Average and Fast. The player speed rating appears at the bottom left corner of the player card.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "Batters are rated for how quickly they can run around the bases. There are 3 speeds: Slow, Average and Fast. The player speed rating appears at the bottom left corner of the player card.";
         player1BatterPlayerSpeedHighlighter.SetActive(true);
         // This zoom runs on tablets too, unlike the other steps, because the speed rating on the
         // card has to be readable.
@@ -525,7 +525,7 @@ public partial class TutorialControl : MonoBehaviour
         player1ThirdBasePawn.GetComponent<PawnController>().Show(CardController.Speed.Slow, CardController.HitTypes.None);
         player1HomePlatePawns.GetComponent<HomePlatePawnController>().AddPawn(CardController.Speed.Average, CardController.HitTypes.Single, false, false);
 
-        tutorialText.GetComponentInChildren<Text>().text = "Slow runners appear on the board as white pawns and when they move around the bases, they will move the same amount that the batter does when he resolves his hits.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "Slow runners appear on the board as white pawns and when they move around the bases, they will move the same amount that the batter does when he resolves his hits.";
 
         tutorialPanel.SetActive(true);
     }
@@ -622,7 +622,7 @@ public partial class TutorialControl : MonoBehaviour
 
         player1Discards.GetComponent<DiscardsController>().AddCard(92, true);
 
-        tutorialText.GetComponentInChildren<Text>().text = "When there are more than one threatened hits present, they are resolved from left to right as they appear on the player card. This is a Single/Double.";
+        tutorialText.GetComponentInChildren<Text>(true).text = "When there are more than one threatened hits present, they are resolved from left to right as they appear on the player card. This is a Single/Double.";
 
 
         if (!MainMenu.isTablet())

@@ -39,7 +39,7 @@ public partial class TutorialControl : MonoBehaviour
 			yield return StartCoroutine(cameraController.GetComponent<CameraController>().Zoom(zoomTarget));
 		}
 		SetTutorialPanelPosition(TutorialPanelPosition.CenterRight);
-		tutorialText.GetComponentInChildren<Text>().text = "This means that a Double/Single can be worth more than a Single/Double for an average speed batter. We have just seen the Single/Double. Now let's look at a Double/Single.";
+		tutorialText.GetComponentInChildren<Text>(true).text = "This means that a Double/Single can be worth more than a Single/Double for an average speed batter. We have just seen the Single/Double. Now let's look at a Double/Single.";
 		player1FirstBasePawn.GetComponent<PawnController>().Hide();
 		player1HomePlatePawns.GetComponent<HomePlatePawnController>().ClearAllPawns();
 		player1SecondBasePawn.GetComponent<PawnController>().Hide();
@@ -61,7 +61,7 @@ public partial class TutorialControl : MonoBehaviour
 		if (!MainMenu.isTablet())
 			yield return new WaitForSeconds(gameControl.GetComponent<GameControlScript>().globalPause);
 		nextButton.GetComponent<Button>().interactable = false;
-		tutorialText.GetComponentInChildren<Text>().text = "Note that the Double/Single scored a run while the Single/Double did not.";
+		tutorialText.GetComponentInChildren<Text>(true).text = "Note that the Double/Single scored a run while the Single/Double did not.";
 		tutorialPanel.SetActive(true);
 		// Leaves the message on screen for one globalPause before the hits start resolving.
 		yield return new WaitForSeconds(gameControl.GetComponent<GameControlScript>().globalPause);
@@ -407,7 +407,7 @@ public partial class TutorialControl : MonoBehaviour
 		// tablets it keeps its previous position.
 		tutorialPanel.SetActive(false);
 		yield return StartCoroutine(cameraController.GetComponent<CameraController>().AnimateToPlayer(GameControlScript.Players.Player1, null));
-		tutorialText.GetComponentInChildren<Text>().text = "To counter MODEL T, play your HOYT NIEKRO card for his Knuckle Ball. " +
+		tutorialText.GetComponentInChildren<Text>(true).text = "To counter MODEL T, play your HOYT NIEKRO card for his Knuckle Ball. " +
 		                                                   "Knuckle Ball is sometimes a weak skill, but used correctly can often win games. ";
 		if (!MainMenu.isTablet())
 			SetTutorialPanelPosition(TutorialPanelPosition.BottomRight);

@@ -299,15 +299,12 @@ public partial class TutorialControl : MonoBehaviour {
 		
 		HandController handController = GetComponent<LayoutManager>().GetHand(GameControlScript.Players.Player1).GetComponent<HandController>();
 		HandCardController card = handController.cards[0].GetComponent<HandCardController>();
-		// The old hand card is hidden and its id set to -1 before the draw, so it is no longer
-		// treated as card 20 while the deck card plays.
-		card.GetComponent<Renderer>().enabled = false;
-		card.cardId = -1;
+		// The old hand card is hidden before the draw, so it is no longer treated as card 20 while
+		// the deck card plays.
+		card.HideCard();
 		
 		gameControl.GetComponent<GameControlScript>().gameState = GameControlScript.GameStates.NormalPlay;
-		// Awaited, so HideCard runs only after the top card has been moved and played.
 		yield return StartCoroutine(player1Deck.GetComponent<DeckController>().MoveAndPlayTopCard(true, true));
-		card.HideCard();
 		
 		nextButton.GetComponent<Button>().interactable = true;
 	}

@@ -307,7 +307,7 @@ public partial class TutorialControl : MonoBehaviour {
     // The short wait lets the hide take effect first.
     tutorialPanel.SetActive(false);
     yield return new WaitForSeconds(0.2f);
-    tutorialText.GetComponentInChildren<Text>().text =
+    tutorialText.GetComponentInChildren<Text>(true).text =
     "When a card is played, it is placed in the In Play space between home plate and second base.";
     inPlayHighlighter.gameObject.SetActive(true);
     inPlayHighlighter.GetComponent<Highlighter>().HighlightStart();
@@ -355,7 +355,7 @@ public partial class TutorialControl : MonoBehaviour {
   IEnumerator DoBasics5_4() {
     tutorialPanel.SetActive(false);
     yield return new WaitForSeconds(0.2f);
-    tutorialText.GetComponentInChildren<Text>().text =
+    tutorialText.GetComponentInChildren<Text>(true).text =
       "The game will automate the motion between boards when cards are being played. A small diamond allows you to see the important characteristics of your opponent's board when it is your turn.";
     player1HudHighlighter.gameObject.SetActive(true);
     player1HudHighlighter.GetComponent<Highlighter>().HighlightStart();
@@ -443,7 +443,7 @@ public partial class TutorialControl : MonoBehaviour {
     yield return StartCoroutine(cameraController.GetComponent<CameraController>().AnimateToPlayer(cameraController.GetComponent<CameraController>().playerShown));
     card1ImmediateActionHighlighter.gameObject.SetActive(false);
 
-    tutorialText.GetComponentInChildren<Text>().text =
+    tutorialText.GetComponentInChildren<Text>(true).text =
       "After the Immediate Action is resolved, play then shifts to your opponent's board and any batters at home plate resolve their hits. These batters were placed when your opponent played his previous card.";
     // The panel is repositioned while hidden and only shown after the camera reaches the home
     // board.
@@ -486,7 +486,7 @@ public partial class TutorialControl : MonoBehaviour {
     // Clears the home-plate highlight from DoBasics9.
     player2HomePlatePawnsHighlighter.gameObject.SetActive(false);
 
-    tutorialText.GetComponentInChildren<Text>().text =
+    tutorialText.GetComponentInChildren<Text>(true).text =
      "A player can have between 0 and 3 threatened hits.";
     player2ThreatenedHitsHighlighter.gameObject.SetActive(true);
 
@@ -512,7 +512,7 @@ public partial class TutorialControl : MonoBehaviour {
     // Clears the home threatened-hits highlight after zooming out.
     player2ThreatenedHitsHighlighter.gameObject.SetActive(false);
 
-    tutorialText.GetComponentInChildren<Text>().text =
+    tutorialText.GetComponentInChildren<Text>(true).text =
       "Lastly, play returns to your own board, and threatened hits are placed at home plate for the card which you played. As seen before, a player's threatened hits appear below the Immediate Action box.";
     yield return StartCoroutine(cameraController.GetComponent<CameraController>().AnimateToPlayer(GameControlScript.Players.Player1));
 

@@ -423,9 +423,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>True while something waits on the clock: a timed coroutine, a tween, an invoke, a scene load or a pending destroy.</summary>
-		public static bool Busy =>
-			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
+		public static bool Waiting =>
+			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 ||
 			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
+
+		/// <summary>True while something waits on the clock or something moved in the last frame.</summary>
+		public static bool Busy => Waiting || changed;
 
 		/// <summary>Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"), or until the limit, or until stop answers true.</summary>
 		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)
