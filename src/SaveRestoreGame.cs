@@ -57,8 +57,8 @@ public class SaveRestoreGame : MonoBehaviour
     public void SaveGame()
     {
         // Don't save network games currently as there are lots of rules how all
-        // the random stuff is done to ensure it is fair.
-        if (gameController.GetComponent<GameControlScript>().gameType != GameTypeButton.GameTypes.Network)
+        // the random stuff is done to ensure it is fair. A finished series stays erased.
+        if (gameController.GetComponent<GameControlScript>().gameType != GameTypeButton.GameTypes.Network && gameController.GetComponent<GameControlScript>().gameState != GameControlScript.GameStates.EndOfSeries)
         {
             gameController.GetComponent<GameControlScript>().SanityCheck();
             print("Saving game");

@@ -414,20 +414,21 @@ public class SeriesTests : SceneTest
 	}
 
 	[Fact]
-	public void TheSeriesEndsAtFourWinsAskingForARatingOnceWonFourToThreeThenTheMenu()
+	public void TheSeriesEndsOnTheVisitorsSaveAtFourWinsAskingForARatingOnceWonFourToThreeThenTheMenu()
 	{
 		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: true);
 		var game = Game;
-		Hand(Players.Player1).AddCards(new[] { 31 });
-		Hand(Players.Player2).AddCards(new[] { 52 });
+		Hand(Players.Player1).AddCards(new[] { 36 });
 		Series.SetGamesWon(Players.Player1, 3);   // the seventh game of the World Series
 		Series.SetGamesWon(Players.Player2, 3);
-		Do("click \"No thanks\"");
+		Do($"drag {Slot(Players.Player1, 36)} player1OnDeckCard");
 		WaitFor(() => game.gameState == States.NormalPlay && game.activeTeam == Players.Player1);
+		Hand(Players.Player1).AddCards(new[] { 31 });
+		Hand(Players.Player2).AddCards(new[] { 52 });
 		Score.SetScores(6, 2);
 		Do($"drag {Slot(Players.Player1, 31)} player1TeamDiscards");
 		WaitFor(() => Shown("refuseVisitorSaveButton"));
-		Do("click \"No thanks\"");
+		Do("drag player1OnDeckCard.1 player1Dugout");   // the save that ends the series (the game saved after it no more)
 		WaitFor(() => Shown("endOfGameContinueButton"));
 		Assert.Equal(States.EndOfSeries, game.gameState);
 		Assert.Contains("endOfGameSeriesResumeTxt: Boston has won the World Series 4-3 vs. New York.", Screen());
