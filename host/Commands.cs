@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
+using CameraTransitions;
 using Lean;
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,13 +39,17 @@ public static class Commands
 
 	/// <summary>
 	/// Runs frames until nothing moves or waits on the clock, or until a second after a button that was there
-	/// but could not be pressed offers itself: the scripts wait for the user there.
+	/// but could not be pressed offers itself (the scripts wait for the user there) and for a second the camera
+	/// has been at rest and nothing has waited on the clock (only endless animations go on); either way until
+	/// the camera has come to rest.
 	/// </summary>
 	static void Settle()
 	{
 		var known = new Dictionary<GameObject, bool>();
 		float stopAt = float.MaxValue;
-		Runtime.RunUntilIdle(() =>
+		var view = View();
+		int calm = 0;
+		do Runtime.RunUntilIdle(() =>
 		{
 			foreach (var g in Runtime.AllObjects())
 			{
@@ -53,9 +58,16 @@ public static class Commands
 				if (pressable && known.TryGetValue(g, out bool was) && !was && stopAt == float.MaxValue) stopAt = Time.time + 1f;
 				known[g] = pressable;
 			}
-			return Time.time >= stopAt;
+			var now = View();
+			calm = now.Equals(view) && !Runtime.Waiting && !(UnityEngine.Object.FindObjectOfType<CameraTransition>()?.IsRunning ?? false) ? calm + 1 : 0;
+			view = now;
+			return Time.time >= stopAt && calm >= 30;
 		});
+		while (!View().Equals(view) && !Runtime.QuitRequested);   // the camera moved in the last frame
 	}
+
+	/// <summary>Where the camera looks from and how much it shows.</summary>
+	static (Vector3, float) View() => Camera.main is Camera c ? (c.transform.position, c.orthographicSize) : default;
 
 	static string Run(string verb, List<string> args)
 	{
@@ -67,6 +79,7 @@ public static class Commands
 		if (args.Count < 1) return Help;
 		GameObject target = Find(args[0]);
 		if (target == null) return $"no \"{args[0]}\" on screen";
+		if ((verb == "tap" || verb == "hold" || verb == "drag") && ScreenPoint(target) == null) return args[0] + " is not on screen";
 		switch (verb)
 		{
 			case "click":
@@ -97,6 +110,7 @@ public static class Commands
 				if (args.Count < 2) return "drag NAME TARGET | drag NAME DX DY";
 				GameObject onto = Find(args[1]);
 				if (onto == null) return $"no \"{args[1]}\" on screen";
+				if (ScreenPoint(onto) == null) return args[1] + " is not on screen";
 				Touch(target, onto, 0.5f);
 				return null;
 		}
@@ -106,10 +120,10 @@ public static class Commands
 	/// <summary>A finger down on the object, moved to the other object (or by the screen distance) over the given time, then lifted.</summary>
 	static void Touch(GameObject from, GameObject to, float seconds, Vector2 by = default)
 	{
-		Vector2 start = ScreenPoint(from);
+		Vector2 start = ScreenPoint(from).Value;
 		LeanFinger f = LeanTouch.Press(start);
 		int frames = Math.Max(1, (int)Math.Round(seconds / Runtime.FrameTime));
-		Vector2 end = to != null ? ScreenPoint(to) : start + by;
+		Vector2 end = to != null ? ScreenPoint(to).Value : start + by;
 		for (int i = 1; i <= frames; i++)
 		{
 			LeanTouch.MoveTo(f, start + (end - start) * ((float)i / frames));
@@ -118,12 +132,23 @@ public static class Commands
 		LeanTouch.Release(f);
 	}
 
-	static Vector2 ScreenPoint(GameObject g)
+	/// <summary>
+	/// Where a finger touches the object on the screen as the camera shows it now: its centre, or the nearest spot of
+	/// its box that is on screen; null when none of it is.
+	/// </summary>
+	static Vector2? ScreenPoint(GameObject g)
 	{
 		Camera cam = Camera.main;
 		var box = g.GetComponent<BoxCollider>();
 		Vector3 world = box != null ? box.bounds.center : g.transform.position;
-		return cam != null ? (Vector2)cam.WorldToScreenPoint(world) : (Vector2)world;
+		if (cam == null) return world;
+		Vector2 p = cam.WorldToScreenPoint(world), size = new Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height);
+		if (box != null)
+		{
+			Vector2 a = cam.WorldToScreenPoint(box.bounds.min), b = cam.WorldToScreenPoint(box.bounds.max);
+			p = new Vector2(Mathf.Clamp(Mathf.Clamp(p.x, 0, size.x), Math.Min(a.x, b.x), Math.Max(a.x, b.x)), Mathf.Clamp(Mathf.Clamp(p.y, 0, size.y), Math.Min(a.y, b.y), Math.Max(a.y, b.y)));
+		}
+		return p.x >= 0 && p.y >= 0 && p.x <= size.x && p.y <= size.y ? p : null;
 	}
 
 	/// <summary>Two fingers moving apart (factor above 1 zooms in) or together, over half a second.</summary>

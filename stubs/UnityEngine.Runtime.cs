@@ -424,8 +424,10 @@ namespace UnityEngine
 
 		/// <summary>True while something waits on the clock: a timed coroutine, a tween, an invoke, a scene load or a pending destroy.</summary>
 		public static bool Busy =>
-			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
-			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
+			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed || Waiting;
+
+		/// <summary>True while a coroutine waits on the clock (WaitForSeconds or another timed wait).</summary>
+		public static bool Waiting => coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
 
 		/// <summary>Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"), or until the limit, or until stop answers true.</summary>
 		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)

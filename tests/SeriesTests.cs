@@ -184,6 +184,9 @@ public class SeriesTests : SceneTest
 		Do("click \"No thanks\"");
 		WaitFor(() => game.gameState == States.NormalPlay && game.activeTeam == Players.Player1 && !game.cardBeingPlayed);
 		Assert.Single(Discards(Players.Player2));
+		string aiCard = Hand(Players.Player2).cards.First(c => c.activeInHierarchy).name;
+		Do($"drag {aiCard} player2TeamDiscards");   // the computer's board lies off the screen: no finger reaches its cards
+		Assert.Contains(aiCard + " is not on screen", Output);
 		Runtime.RunSeconds(30);
 		Assert.Equal((States.NormalPlay, Players.Player1), (game.gameState, game.activeTeam));
 		Assert.Equal(human, HandIds(Players.Player1));
@@ -195,6 +198,20 @@ public class SeriesTests : SceneTest
 		WaitFor(() => game.activeTeam == Players.Player1 && !game.cardBeingPlayed);
 		Assert.Equal((1, 2), (Discards(Players.Player1).Length, Discards(Players.Player2).Length));
 		Assert.Equal(human.Skip(1), HandIds(Players.Player1));
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void TheOnDeckStepReturnsOnTheBoardWherePlayGoesOnSoTheNextDragPlays()
+	{
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: true);
+		Hand(Players.Player1).AddCards(new[] { 31, 33 });
+		Hand(Players.Player2).AddCards(new[] { 49, 52, 53, 55 });   // the computer favoured: it says so on its board before play
+		Do("click \"No thanks\"");
+		Assert.Equal((States.NormalPlay, Players.Player1), (Game.gameState, Game.activeTeam));
+		Assert.Contains("view: Player1's board", Screen());
+		Do($"drag {Slot(Players.Player1, 31)} player1TeamDiscards");
+		Assert.Equal(31, Discards(Players.Player1).Single());
 		Assert.Empty(Runtime.Errors);
 	}
 
