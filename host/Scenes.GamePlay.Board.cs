@@ -53,6 +53,8 @@ public static partial class Scenes
 		{
 			string n = p == Players.Player1 ? "player1" : "player2";
 			lines.Add($"{n} board ({Team(p)}, {Who(p)}, {(p == game.visitingTeam ? "visitor" : "home")}):");
+			if (UnityEngine.Object.FindObjectsOfType<HomeVisIndicatorScript>().FirstOrDefault(h => h.player == p) is HomeVisIndicatorScript sign)
+				lines.Add($"  home/visitor indicator {sign.name}: {sign.GetComponent<Renderer>().material.mainTexture?.name ?? "blank"}");
 			Show("hand", game.GetComponent<LayoutManager>().GetHand(p));
 			Show("on deck", p == Players.Player1 ? game.player1OnDeckCard : game.player2OnDeckCard);
 			Show("deck", p == Players.Player1 ? game.player1TeamDeck : game.player2TeamDeck, pile: true);

@@ -178,6 +178,11 @@ public static partial class Scenes
 		score.transform.localPosition = new Vector3(-8, 0, 7.5f);
 		series.transform.localPosition = new Vector3(-2, 0, 7.5f);
 		hud.transform.parent.localPosition = new Vector3(-15, 0, 7);
+		// The sign of the board's side: a blank picture per team, home then visitor (Boston, Los Angeles, New York, San Francisco).
+		var sign = Make(p + "HomeVisIndicator", board, typeof(MeshRenderer), typeof(HomeVisIndicatorScript)).GetComponent<HomeVisIndicatorScript>();
+		sign.player = player;
+		sign.textures = new[] { "boston", "losAngeles", "newYork", "sanFrancisco" }.SelectMany(t => new[] { t + "Home", t + "Visitor" }).Select(t => new Texture { name = t }).ToArray();
+		sign.transform.localPosition = new Vector3(2, 0, 7.5f);
 		foreach (GameObject scope in new[] { score, series, hud }) LinkIn(scope);
 		LinkIn(board, ("hand", hand), ("onDeck", onDeck), ("onDeckDeck", onDeck), ("deck", deck), ("dugout", dugout), ("discards", discards), ("clone", clone));
 	}
@@ -277,7 +282,7 @@ public static partial class Scenes
 		Button("refuseVisitorSaveButton", Panel("visitorsSavePrompt", ui, "Visitor save: drag your On Deck player or the top card of your deck to the Dugout."), "No thanks", gc.GetComponent<VisitorsSavePromptController>().RefuseVisitorSaveButtonPressed);
 		Button("deviceTransferButton", Panel("twoPlayerDeviceTransferPrompt", ui, ""), "Continue", gc.GetComponent<TwoPlayerDeviceTransferPrompt>().ButtonPressed);
 		Panel("cardPlayInfoPrompt", ui, "", typeof(UIPromptAnimations));
-		Panel("aiInfoPrompt", ui, "");
+		Panel("aiInfoPrompt", ui, "", typeof(AIInfoPrompt));
 		Panel("extraInningPrompt", ui, "Extra inning!", typeof(ExtraInningPrompt2Controller), typeof(UIPromptAnimations));
 		GameObject quit = Panel("quitGameDialog", ui, "Quit this game?");
 		Button("quitYesButton", quit, "Yes", gc.GetComponent<QuitGameDialog>().YesButtonPressed);
@@ -345,13 +350,17 @@ public static partial class Scenes
 		Button("clearOnlineStatsButton", settingsUI, "Clear record", settings.ClearOnlineStatsButtonPressed);
 		Button<RateAppButton>("settingsRateAppBtn", settingsUI, "Rate this app", b => b.ButtonPressed);
 		Button<ReturnToGameButton>("returnToGameButton", Hidden("settingsToolbarUI", ui), "Return to game", b => b.ButtonPressed);
+		// The settings screen's own layout script (it fits the screen and its toolbar to the device), with the parts it fits.
+		Get("settingsScreen").AddComponent<GameplaySettings>().UICanvas = ui;
+		foreach (string part in new[] { "minVolumeLbl", "buyBoardgamePanel" }) Make(part, settingsUI);
+		Make("settingsToolbarPlaceholder", Get("settingsToolbarUI"));
 		// The rulebook, opened from the settings: its pages beyond the settings screen, and the toolbar that returns to the settings.
 		Button<UserManualButton>("userManualButton", settingsUI, "Rulebook", b => b.ButtonPressed);
 		ManualPages(Make("userManual", null, typeof(UserManualControllerScript)), new Vector3(250, 0, 0), false);
 		Button<ReturnToSettingsButton>("returnToSettingsButton", Hidden("userManualToolbar", ui), "Return to settings", b => b.ButtonPressed);
 	}
 
-	/// <summary>The hidden panel of the AI checks: a button per AITest script, with its own pass and fail marks beside it.</summary>
+	/// <summary>The panel of the AI checks, shown when AI_TEST_PANEL is set: a button per AITest script, with its own pass and fail marks beside it.</summary>
 	static void AITests(GameObject ui)
 	{
 		GameObject panel = Panel("testPanel", ui, null, typeof(AITestPanel));

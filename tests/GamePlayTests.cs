@@ -27,6 +27,7 @@ public class GamePlayTests : SceneTest
 		int points = Ids("freeAgentBuyDeck").Sum(dictionary.GetValue);
 		Assert.Equal(points, Find<FreeAgentBuyPointPromptController>().pointsToSpend);
 		Assert.Contains($"freeAgentBuyPointPromptText: You have {points} buy points left to spend.", Screen());
+		Assert.Contains("  home/visitor indicator player1HomeVisIndicator: bostonVisitor", Screen());
 
 		// The human buys the cheapest free agent by dragging it onto the purchased deck.
 		int cheapest = Ids("freeAgentHand").OrderBy(dictionary.GetCost).First();

@@ -373,6 +373,7 @@ public class SeriesTests : SceneTest
 		WaitFor(() => game.gameState == States.HomeOnDeck && Shown("refusePlacementButton"));
 		Assert.Equal((Players.Player2, 0, 0), (game.visitingTeam, Score.GetPlayer1Score(), Score.GetPlayer2Score()));
 		Assert.Contains("score: New York 0 - Boston 0; season Boston 1 - New York 0", Screen());
+		Assert.Contains("  home/visitor indicator player1HomeVisIndicator: bostonHome", Screen());
 		Assert.Empty(Runtime.Errors);
 	}
 
