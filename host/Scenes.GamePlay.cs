@@ -374,6 +374,7 @@ public static partial class Scenes
 			Label("redX", row, $"AI test {n} failed").SetActive(false);
 			LinkIn(row);
 		}
+		panel.SetActive(Environment.GetEnvironmentVariable("AI_TEST_PANEL") != null);
 	}
 
 	/// <summary>The online game: its network manager, match, lobby and dialogs (shown only in an online game).</summary>

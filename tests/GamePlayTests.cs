@@ -28,6 +28,7 @@ public class GamePlayTests : SceneTest
 		Assert.Equal(points, Find<FreeAgentBuyPointPromptController>().pointsToSpend);
 		Assert.Contains($"freeAgentBuyPointPromptText: You have {points} buy points left to spend.", Screen());
 		Assert.Contains("  home/visitor indicator player1HomeVisIndicator: bostonVisitor", Screen());
+		Assert.False(Obj("testPanel").activeSelf);   // the AI checks only with AI_TEST_PANEL set
 
 		// The human buys the cheapest free agent by dragging it onto the purchased deck.
 		int cheapest = Ids("freeAgentHand").OrderBy(dictionary.GetCost).First();

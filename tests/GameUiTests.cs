@@ -1,6 +1,7 @@
 // The game's own screens as a user reaches them in a vs-AI game: the quit dialog, the other team's board and the
 // free agents, a card's close-up, the settings and the rulebook from them; then the AI's choices in the positions
 // that the project's AI test panel stages.
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -113,14 +114,14 @@ public class GameUiTests : SceneTest
 		Assert.Empty(Runtime.Errors);
 	}
 
-	/// <summary>Each AITest stages its own position: its button clears the boards, sets up, asks the AI and marks the answer.</summary>
+	/// <summary>Each AITest stages its own position (the panel shown as AI_TEST_PANEL asks): its button clears the boards, sets up, asks the AI and marks the answer.</summary>
 	[Theory]
 	[InlineData(1)] [InlineData(2)] [InlineData(3)] [InlineData(4)] [InlineData(5)] [InlineData(6)]
 	[InlineData(7)] [InlineData(8)] [InlineData(9)] [InlineData(10)] [InlineData(11)] [InlineData(12)]
 	public void AITestPanelCheckPasses(int test)
 	{
+		Environment.SetEnvironmentVariable("AI_TEST_PANEL", "1");
 		StartVsAI(Purchaser.expansion1, Purchaser.expansion2);
-		Obj("testPanel").SetActive(true);
 		Do($"click aiTest{test}Button");
 		Transform row = Obj("aiTest" + test).transform;
 		Assert.Empty(Runtime.Errors);

@@ -17,6 +17,7 @@ public abstract class SceneTest : IDisposable
 	protected SceneTest()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", prefs);
+		Environment.SetEnvironmentVariable("AI_TEST_PANEL", null);
 		PlayerPrefs.Reload();
 		UnityEngine.Random.InitState(1);
 		Runtime.Log = Output.Add;
