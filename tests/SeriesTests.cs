@@ -184,6 +184,9 @@ public class SeriesTests : SceneTest
 		Do("click \"No thanks\"");
 		WaitFor(() => game.gameState == States.NormalPlay && game.activeTeam == Players.Player1 && !game.cardBeingPlayed);
 		Assert.Single(Discards(Players.Player2));
+		string aiCard = Hand(Players.Player2).cards.First(c => c.activeInHierarchy).name;
+		Do($"drag {aiCard} player2TeamDiscards");   // the computer's board lies off the screen: no finger reaches its cards
+		Assert.Contains(aiCard + " is not on screen", Output);
 		Runtime.RunSeconds(30);
 		Assert.Equal((States.NormalPlay, Players.Player1), (game.gameState, game.activeTeam));
 		Assert.Equal(human, HandIds(Players.Player1));
@@ -195,6 +198,20 @@ public class SeriesTests : SceneTest
 		WaitFor(() => game.activeTeam == Players.Player1 && !game.cardBeingPlayed);
 		Assert.Equal((1, 2), (Discards(Players.Player1).Length, Discards(Players.Player2).Length));
 		Assert.Equal(human.Skip(1), HandIds(Players.Player1));
+		Assert.Empty(Runtime.Errors);
+	}
+
+	[Fact]
+	public void TheOnDeckStepReturnsOnTheBoardWherePlayGoesOnSoTheNextDragPlays()
+	{
+		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: true);
+		Hand(Players.Player1).AddCards(new[] { 31, 33 });
+		Hand(Players.Player2).AddCards(new[] { 49, 52, 53, 55 });   // the computer favoured: it says so on its board before play
+		Do("click \"No thanks\"");
+		Assert.Equal((States.NormalPlay, Players.Player1), (Game.gameState, Game.activeTeam));
+		Assert.Contains("view: Player1's board", Screen());
+		Do($"drag {Slot(Players.Player1, 31)} player1TeamDiscards");
+		Assert.Equal(31, Discards(Players.Player1).Single());
 		Assert.Empty(Runtime.Errors);
 	}
 
@@ -356,6 +373,7 @@ public class SeriesTests : SceneTest
 		WaitFor(() => game.gameState == States.HomeOnDeck && Shown("refusePlacementButton"));
 		Assert.Equal((Players.Player2, 0, 0), (game.visitingTeam, Score.GetPlayer1Score(), Score.GetPlayer2Score()));
 		Assert.Contains("score: New York 0 - Boston 0; season Boston 1 - New York 0", Screen());
+		Assert.Contains("  home/visitor indicator player1HomeVisIndicator: bostonHome", Screen());
 		Assert.Empty(Runtime.Errors);
 	}
 
@@ -414,20 +432,21 @@ public class SeriesTests : SceneTest
 	}
 
 	[Fact]
-	public void TheSeriesEndsAtFourWinsAskingForARatingOnceWonFourToThreeThenTheMenu()
+	public void TheSeriesEndsOnTheVisitorsSaveAtFourWinsAskingForARatingOnceWonFourToThreeThenTheMenu()
 	{
 		NewGame(GameTypeButton.GameTypes.SoloAI, 1, 0, skipPreseason: true);
 		var game = Game;
-		Hand(Players.Player1).AddCards(new[] { 31 });
-		Hand(Players.Player2).AddCards(new[] { 52 });
+		Hand(Players.Player1).AddCards(new[] { 36 });
 		Series.SetGamesWon(Players.Player1, 3);   // the seventh game of the World Series
 		Series.SetGamesWon(Players.Player2, 3);
-		Do("click \"No thanks\"");
+		Do($"drag {Slot(Players.Player1, 36)} player1OnDeckCard");
 		WaitFor(() => game.gameState == States.NormalPlay && game.activeTeam == Players.Player1);
+		Hand(Players.Player1).AddCards(new[] { 31 });
+		Hand(Players.Player2).AddCards(new[] { 52 });
 		Score.SetScores(6, 2);
 		Do($"drag {Slot(Players.Player1, 31)} player1TeamDiscards");
 		WaitFor(() => Shown("refuseVisitorSaveButton"));
-		Do("click \"No thanks\"");
+		Do("drag player1OnDeckCard.1 player1Dugout");   // the save that ends the series (the game saved after it no more)
 		WaitFor(() => Shown("endOfGameContinueButton"));
 		Assert.Equal(States.EndOfSeries, game.gameState);
 		Assert.Contains("endOfGameSeriesResumeTxt: Boston has won the World Series 4-3 vs. New York.", Screen());
