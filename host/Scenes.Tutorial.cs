@@ -15,17 +15,14 @@ public static partial class Scenes
 	public static void Tutorial()
 	{
 		GameObject ui = Board();
-		GameObject gc = Get("gameController");
-		gc.AddComponent<TutorialControl>();
-		GameObject screen = Make("tutorialSelectionScreen");
-		screen.transform.position = new Vector3(150, 0, 50);
+		Get("gameController").AddComponent<TutorialControl>();
+		Make("tutorialSelectionScreen").transform.position = new Vector3(150, 0, 50);
 		Get("mainCamera").transform.position = new Vector3(150, 200, 50);
 		Button<ReturnToTutorialButton>("returnToTutorialButton", Get("settingsToolbarUI"), "Return to tutorial", b => b.ButtonPressed);
 
 		// The course list: a row a course, its button and its reward (shown once the course is done).
 		var courses = Make("tutorial", ui, typeof(CourseButtons)).GetComponent<CourseButtons>();
 		GameObject list = Make("tutorialSelectionButtons", courses.gameObject);
-		Label("tutorialSelectionText", list, "Choose a course:");
 		courses.panels = Courses.Select((title, i) =>
 		{
 			GameObject row = Make($"course{i + 1}Panel", list);
