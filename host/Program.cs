@@ -1,7 +1,10 @@
 // The start: plays the engine's part for the game's scripts. It builds scene "SplashIntro", runs the
 // frame loop, and reads typed commands from standard input, one a line, until "quit" or the end of input.
 using System;
+using System.Collections.Concurrent;
+using System.Threading;
 using UnityEngine;
+using UnityEngine.Networking;
 
 public static class Program
 {
@@ -10,11 +13,17 @@ public static class Program
 		Start();
 		Runtime.Log(Commands.Help);
 		Commands.Execute("show");
-		string line;
-		while ((line = Console.ReadLine()) != null)
+		// Lines are read on a thread of their own, so that the other copy of an online game is answered while the user types nothing.
+		var lines = new BlockingCollection<string>();
+		new Thread(() => { for (string l; (l = Console.ReadLine()) != null;) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+		while (!lines.IsCompleted)
 		{
-			Runtime.Log("> " + line);
-			if (!Commands.Execute(line)) break;
+			if (lines.TryTake(out string line, 10))
+			{
+				Runtime.Log("> " + line);
+				if (!Commands.Execute(line)) break;
+			}
+			else if (NetworkManager.HasNews) Commands.Execute("wait 0");   // no time passes but what the news starts; what changed is echoed
 		}
 		PlayerPrefs.Save();
 		return 0;

@@ -370,7 +370,7 @@ public static partial class Scenes
 	/// <summary>The online game: its network manager, match, lobby and dialogs (shown only in an online game).</summary>
 	static void Network(GameObject ui)
 	{
-		Make("networkManager", null, typeof(BB2045NetworkManager)).GetComponent<BB2045NetworkManager>().playerPrefab = Hidden("networkPlayer", null, typeof(NetworkPlayer));
+		Make("networkManager", null, typeof(BB2045NetworkManager)).GetComponent<BB2045NetworkManager>().playerPrefab = Runtime.Prefab(Make("networkPlayer", null, typeof(NetworkPlayer)));
 		Make("matchController", null, typeof(MatchController));
 		Make("netGameControl", null, typeof(NetworkGameControl));
 		GameObject net = Make("networkUICanvas", ui);
@@ -383,14 +383,17 @@ public static partial class Scenes
 		Button("startGameButton", lobby.gameObject, "Create game", lobby.CreateGameButtonPressed);
 		Button("findGamesButton", lobby.gameObject, "Find games", lobby.FindGamesButtonPressed);
 		Button("closeLobbyButton", lobby.gameObject, "Close", lobby.CloseButtonPressed);
+		Label("textArea", Make("netVersionPanel", lobby.gameObject, typeof(NetVersionPanel)));
 
 		var list = Panel("networkGameListUI", net, "Games", typeof(NetworkGameListUI)).GetComponent<NetworkGameListUI>();
 		Make("gameListContentPanel", list.gameObject);
 		Button("closeGameListButton", list.gameObject, "Close", list.CloseButtonPressed);
-		var row = Hidden("networkGameListRowPrefab", null, typeof(NetworkGameListRow)).GetComponent<NetworkGameListRow>();
-		row.gameNameText = Label("gameNameText", row.gameObject);
+		// A row of the list: the game's name is the label of its Join button, so "click NAME" joins that game.
+		var row = Runtime.Prefab(Make("networkGameListRowPrefab", null, typeof(NetworkGameListRow))).GetComponent<NetworkGameListRow>();
+		row.joinButton = Button("joinButton", row.gameObject, "");
+		row.joinButton.GetComponent<Button>().onClick.AddListener(row.JoinMatchButtonPressed);   // a method of the row, so a copy calls its own row
+		row.gameNameText = row.joinButton.transform.GetChild(0).gameObject;
 		row.privateGameText = Label("privateGameText", row.gameObject, "Private");
-		row.joinButton = Button("joinButton", row.gameObject, "Join", row.JoinMatchButtonPressed);
 
 		var configure = Panel("configureNetworkGameDialog", net, null, typeof(NetworkClientConfigureGameDialog)).GetComponent<NetworkClientConfigureGameDialog>();
 		Label("titleText", configure.gameObject);

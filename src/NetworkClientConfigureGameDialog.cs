@@ -25,7 +25,7 @@ public class NetworkClientConfigureGameDialog : MonoBehaviour
         set
         {
             m_team = value;
-            teamButton.GetComponentInChildren<Text>().text = CardController.GetTeamDescription(team);
+            teamButton.GetComponentInChildren<Text>(true).text = CardController.GetTeamDescription(team);
         }
     }
     

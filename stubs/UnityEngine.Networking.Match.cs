@@ -1,9 +1,12 @@
-// Stand-in for Unity's matchmaker service (UnityEngine.Networking.Match, UNet): in-process, no sockets.
-// Matches live in memory for the process; create, list, join, drop and set-attributes answer through their
-// callbacks at the next frame. A NetworkMatch that no NetworkManager started plays the other device:
-// its matches are hosted elsewhere, and its joins connect a remote client to a host in this process.
+// Stand-in for Unity's matchmaker service (UnityEngine.Networking.Match, UNet): no service is contacted.
+// Matches are kept where every copy of the program on this machine sees them: one file a match in the folder
+// that UNITY_MATCHES_DIR names (else "unity-standin-matches" in the temp folder), holding its name, password,
+// size, listing, domain and nodes, and the process and local port of its host; a match whose host process has
+// ended is gone. Create, list, join, drop and set-attributes answer through their callbacks at the next frame.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using UnityEngine.Networking.Types;
 
@@ -29,26 +32,62 @@ namespace UnityEngine.Networking.Match
 		public bool isPrivate { get; internal set; }
 	}
 
-	/// <summary>A match as the service keeps it.</summary>
+	/// <summary>A match as the service keeps it: a file of "key=value" lines.</summary>
 	internal class MatchEntry
 	{
 		internal NetworkID id;
-		internal string name, password;
-		internal int size, domain;
+		internal string name = "", password = "";
+		internal int size, domain, pid, port;
 		internal bool listed;
-		internal NodeID hostNode;
-		internal readonly List<NodeID> nodes = new List<NodeID>();
-		internal NetworkManager host;                                                    // the manager of this process that serves it, if any
-		internal readonly List<NetworkConnection> links = new List<NetworkConnection>(); // the links of this process made through it
+		internal NodeID hostNode = (NodeID)1;
+		internal List<NodeID> nodes = new List<NodeID>();
 
-		/// <summary>A node leaves: the links of that node are lost. The host leaving ends the match and every link but its own local one.</summary>
+		static string Folder => Environment.GetEnvironmentVariable("UNITY_MATCHES_DIR") ?? Path.Combine(Path.GetTempPath(), "unity-standin-matches");
+		static string FileOf(NetworkID id) => Path.Combine(Folder, (ulong)id + ".match");
+
+		/// <summary>Every match whose host still runs; the files of the others are removed.</summary>
+		internal static IEnumerable<MatchEntry> All() => Directory.Exists(Folder)
+			? Directory.GetFiles(Folder, "*.match").Select(f => ulong.TryParse(Path.GetFileNameWithoutExtension(f), out ulong id) ? Load((NetworkID)id) : null).Where(m => m != null).ToList()
+			: Enumerable.Empty<MatchEntry>();
+
+		/// <summary>The match, or null when there is none or its host process has ended.</summary>
+		internal static MatchEntry Load(NetworkID id)
+		{
+			string path = FileOf(id);
+			if (!File.Exists(path)) return null;
+			var v = File.ReadAllLines(path).Where(l => l.Contains('=')).ToDictionary(l => l.Substring(0, l.IndexOf('=')), l => Uri.UnescapeDataString(l.Substring(l.IndexOf('=') + 1)));
+			var m = new MatchEntry
+			{
+				id = id, name = v["name"], password = v["password"], size = int.Parse(v["size"]), domain = int.Parse(v["domain"]), pid = int.Parse(v["pid"]), port = int.Parse(v["port"]),
+				listed = v["listed"] == "1", hostNode = (NodeID)ushort.Parse(v["host"]), nodes = v["nodes"].Split(',', StringSplitOptions.RemoveEmptyEntries).Select(n => (NodeID)ushort.Parse(n)).ToList(),
+			};
+			if (HostRuns(m.pid)) return m;
+			File.Delete(path);
+			return null;
+		}
+
+		static bool HostRuns(int pid)
+		{
+			try { return !Process.GetProcessById(pid).HasExited; }
+			catch (ArgumentException) { return false; }
+		}
+
+		/// <summary>Writes the match whole (a copy reading it meanwhile sees the old one or the new).</summary>
+		internal void Save()
+		{
+			Directory.CreateDirectory(Folder);
+			string path = FileOf(id), temp = path + "." + Environment.ProcessId;
+			File.WriteAllLines(temp, new[] { ("name", name), ("password", password), ("size", size.ToString()), ("domain", domain.ToString()), ("pid", pid.ToString()), ("port", port.ToString()),
+				("listed", listed ? "1" : "0"), ("host", ((ushort)hostNode).ToString()), ("nodes", string.Join(",", nodes.Select(n => (ushort)n))) }.Select(p => p.Item1 + "=" + Uri.EscapeDataString(p.Item2)));
+			File.Move(temp, path, true);
+		}
+
+		/// <summary>A node leaves; the host's node leaving ends the match.</summary>
 		internal void Leave(NodeID node)
 		{
 			nodes.Remove(node);
-			bool hostLeft = node == hostNode;
-			if (hostLeft) NetworkMatch.matches.Remove(this);
-			foreach (var c in links.ToList())
-				if (hostLeft ? !(c.toServer && c.node == hostNode) : c.node == node) c.Disconnect();
+			if (node == hostNode) File.Delete(FileOf(id));
+			else Save();
 		}
 	}
 
@@ -57,61 +96,47 @@ namespace UnityEngine.Networking.Match
 		public delegate void BasicResponseDelegate(bool success, string extendedInfo);
 		public delegate void DataResponseDelegate<T>(bool success, string extendedInfo, T responseData);
 
-		internal static readonly List<MatchEntry> matches = new List<MatchEntry>();
-		static ulong nextMatch = 1;
-		static ushort nextNode = 1;
 		internal NetworkManager owner;
-
-		/// <summary>Not a Unity API: while set, the service fails every request with this text.</summary>
-		public static string ServiceError;
-		/// <summary>Not a Unity API: forgets every match and the error, for a fresh start.</summary>
-		public static void Reset() { matches.Clear(); ServiceError = null; }
-
-		internal static MatchEntry Find(NetworkID id) => matches.FirstOrDefault(m => m.id == id);
 
 		/// <summary>The answer comes at the next frame, unless the manager that asked is gone with its scene.</summary>
 		void Answer(Action answer) => Runtime.Later(() => { if (ReferenceEquals(owner, null) || !owner.destroyed) answer(); });
 
-		/// <summary>The creator is the match's first member (its host node).</summary>
+		/// <summary>The creator, this process, is the match's first member (its host node).</summary>
 		public void CreateMatch(string matchName, uint matchSize, bool matchAdvertise, string matchPassword, string publicClientAddress, string privateClientAddress, int eloScoreForMatch, int requestDomain, DataResponseDelegate<MatchInfo> callback) => Answer(() =>
 		{
-			if (ServiceError != null) { callback(false, ServiceError, null); return; }
-			var m = new MatchEntry { id = (NetworkID)nextMatch++, name = matchName, size = (int)matchSize, listed = matchAdvertise, password = matchPassword ?? "", domain = requestDomain, hostNode = (NodeID)nextNode++ };
+			var m = new MatchEntry { id = (NetworkID)(ulong)System.Random.Shared.NextInt64(1, long.MaxValue), name = matchName, size = (int)matchSize, listed = matchAdvertise, password = matchPassword ?? "", domain = requestDomain, pid = Environment.ProcessId };
 			m.nodes.Add(m.hostNode);
-			matches.Add(m);
+			m.Save();
 			callback(true, "", new MatchInfo { networkId = m.id, nodeId = m.hostNode, domain = requestDomain });
 		});
 
-		/// <summary>The listed matches of the domain, those with a password marked private; a failure answers an empty list.</summary>
+		/// <summary>The listed matches of the domain, those with a password marked private.</summary>
 		public void ListMatches(int startPageNumber, int resultPageSize, string matchNameFilter, bool filterOutPrivateMatchesFromResults, int eloScoreTarget, int requestDomain, DataResponseDelegate<List<MatchInfoSnapshot>> callback) => Answer(() =>
 		{
-			if (ServiceError != null) { callback(false, ServiceError, new List<MatchInfoSnapshot>()); return; }
-			callback(true, "", matches
+			callback(true, "", MatchEntry.All()
 				.Where(m => m.listed && m.domain == requestDomain && (string.IsNullOrEmpty(matchNameFilter) || m.name.IndexOf(matchNameFilter, StringComparison.OrdinalIgnoreCase) >= 0))
 				.Where(m => !filterOutPrivateMatchesFromResults || m.password.Length == 0)
-				.Skip(startPageNumber * resultPageSize).Take(resultPageSize)
+				.OrderBy(m => m.name).Skip(startPageNumber * resultPageSize).Take(resultPageSize)
 				.Select(m => new MatchInfoSnapshot { networkId = m.id, name = m.name, isPrivate = m.password.Length > 0 }).ToList());
 		});
 
-		/// <summary>Fails when the match is gone, the password differs or the match is full (the failure's info still names the match asked for).
-		/// Joining a match that a manager of this process hosts, from anywhere but that manager, connects a remote client to it.</summary>
+		/// <summary>Fails when the match is gone, the password differs or the match is full (the failure's info still names the match asked for).</summary>
 		public void JoinMatch(NetworkID netId, string matchPassword, string publicClientAddress, string privateClientAddress, int eloScoreForClient, int requestDomain, DataResponseDelegate<MatchInfo> callback) => Answer(() =>
 		{
-			MatchEntry m = Find(netId);
-			string error = ServiceError ?? (m == null ? "Match not found" : m.password != (matchPassword ?? "") ? "Wrong password" : m.nodes.Count >= m.size ? "Match is full" : null);
+			MatchEntry m = MatchEntry.Load(netId);
+			string error = m == null ? "Match not found" : m.password != (matchPassword ?? "") ? "Wrong password" : m.nodes.Count >= m.size ? "Match is full" : null;
 			if (error != null) { callback(false, error, new MatchInfo { networkId = netId, domain = requestDomain }); return; }
-			var info = new MatchInfo { networkId = m.id, nodeId = (NodeID)nextNode++, domain = m.domain };
+			var info = new MatchInfo { networkId = m.id, nodeId = (NodeID)(m.nodes.Max(n => (ushort)n) + 1), domain = m.domain };
 			m.nodes.Add(info.nodeId);
+			m.Save();
 			callback(true, "", info);
-			if (m.host != null && m.host != owner) m.host.Accept(m, info.nodeId);
 		});
 
-		/// <summary>The node leaves the match; the host's node leaving ends it. The links of this process through that node are lost at the next frame.</summary>
+		/// <summary>The node leaves the match; the host's node leaving ends it.</summary>
 		public void DropConnection(NetworkID netId, NodeID dropNodeId, int requestDomain, BasicResponseDelegate callback) => Answer(() =>
 		{
-			MatchEntry m = Find(netId);
-			string error = ServiceError ?? (m == null || !m.nodes.Contains(dropNodeId) ? "Match or node not found" : null);
-			if (error != null) { callback(false, error); return; }
+			MatchEntry m = MatchEntry.Load(netId);
+			if (m == null || !m.nodes.Contains(dropNodeId)) { callback(false, "Match or node not found"); return; }
 			m.Leave(dropNodeId);
 			callback(true, "");
 		});
@@ -119,10 +144,10 @@ namespace UnityEngine.Networking.Match
 		/// <summary>An unlisted match is left out of ListMatches but can still be joined.</summary>
 		public void SetMatchAttributes(NetworkID networkId, bool isListed, int requestDomain, BasicResponseDelegate callback) => Answer(() =>
 		{
-			MatchEntry m = Find(networkId);
-			string error = ServiceError ?? (m == null ? "Match not found" : null);
-			if (error != null) { callback(false, error); return; }
+			MatchEntry m = MatchEntry.Load(networkId);
+			if (m == null) { callback(false, "Match not found"); return; }
 			m.listed = isListed;
+			m.Save();
 			callback(true, "");
 		});
 	}

@@ -66,7 +66,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keepOnLoad;
+		internal bool keepOnLoad, prefab;
 		internal bool activeSelfField = true;
 		public int layer;
 		public string tag = "Untagged";

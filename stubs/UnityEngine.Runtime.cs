@@ -75,9 +75,18 @@ namespace UnityEngine
 		public static int FrameCount { get; private set; }
 		public static bool QuitRequested { get; internal set; }
 
+		/// <summary>Marks a hidden object as a prefab: a copy made from it starts active, as an instance of a prefab asset does.</summary>
+		public static GameObject Prefab(GameObject g)
+		{
+			g.SetActive(false);
+			g.prefab = true;
+			return g;
+		}
+
 		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
 		public static void Reset()
 		{
+			Networking.NetworkManager.CloseAll();
 			objects.Clear(); toggled.Clear(); flipped.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
@@ -327,6 +336,7 @@ namespace UnityEngine
 					foreach (var f in Fields(pair.Key.GetType()))
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 				copy.name = src.name + "(Clone)";
+				copy.activeSelfField |= src.prefab;
 				if (parent != null) copy.transform.SetParent(parent, false);
 			}
 			finally { buildDepth--; }
@@ -427,7 +437,10 @@ namespace UnityEngine
 			pendingScene != null || timers.Count > endlessTimers.Count || invokes.Count > 0 || destroyQueue.Count > 0 || changed ||
 			coroutines.Any(c => c.waitingOn is WaitForSeconds || (c.waitingOn is CustomYieldInstruction cy && cy is ITimed));
 
-		/// <summary>Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"), or until the limit, or until stop answers true.</summary>
+		/// <summary>
+		/// Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"),
+		/// and the other copy of an online game has answered what this one sent; or until the limit, or until stop answers true.
+		/// </summary>
 		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)
 		{
 			int quiet = 0;
@@ -436,7 +449,9 @@ namespace UnityEngine
 			{
 				Frame();
 				quiet = Busy ? 0 : quiet + 1;
+				if (quiet == 30 && !Networking.NetworkManager.Settled(true)) quiet = 0;
 			}
+			Networking.NetworkManager.Settled(false);
 		}
 
 		public static void RunSeconds(float seconds)
