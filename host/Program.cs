@@ -23,7 +23,7 @@ public static class Program
 				Runtime.Log("> " + line);
 				if (!Commands.Execute(line)) break;
 			}
-			else if (NetworkManager.HasNews) Commands.Execute("wait 0");   // no time passes but what the news starts; what changed is echoed
+			else if (NetworkManager.NeedsFrames) Commands.Execute("wait 0");   // frames run for the online game until it is idle; what changed is echoed
 		}
 		PlayerPrefs.Save();
 		return 0;

@@ -431,7 +431,7 @@ public static partial class Scenes
 		Label("textArea", view.gameObject);
 		Button("chatReplyButton", view.gameObject, "Reply", view.ReplyButtonPressed);
 		Button("chatCloseButton", view.gameObject, "Close", view.CloseButtonPressed);
-		Make("textArea", send.gameObject, typeof(InputField));
+		send.textArea = Make("chatMessageField", send.gameObject, typeof(InputField)).GetComponent<InputField>();   // named apart from the other dialogs' text areas, for "type"
 		Button("sendButton", send.gameObject, "Send", send.SendButtonPressed);
 		Button("chatCancelButton", send.gameObject, "Cancel", send.CancelButtonPressed);
 		var disconnect = Panel("networkServerDisconnectDialog", net, "Your opponent has left the game.", typeof(NetworkServerDisconnectDialog)).GetComponent<NetworkServerDisconnectDialog>();

@@ -115,7 +115,7 @@ public class FreeAgentBuyPointPromptController : MonoBehaviour {
   }
 
   public void RefuseFreeAgentBuy() {
-    freeAgentBuyPointPrompt.GetComponentInChildren<Text>().text = "You are not buying any more free agents.";
+    freeAgentBuyPointPrompt.GetComponentInChildren<Text>(true).text = "You are not buying any more free agents.";
     if (GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.FreeAgentBuy1) {
       GetComponent<GameControlScript>().gameState = GameControlScript.GameStates.FreeAgentSendToMinors1;
     } else if (GetComponent<GameControlScript>().gameState == GameControlScript.GameStates.FreeAgentBuy2) {

@@ -304,7 +304,21 @@ namespace UnityEngine.Networking
 		}
 
 		/// <summary>Not a Unity API: true when the other copy of an online game has news for this one (a message or a new link).</summary>
-		public static bool HasNews => live.Any(m => !m.inbox.IsEmpty || (m.listener?.Pending() ?? false));
+		static bool HasNews => live.Any(m => !m.inbox.IsEmpty || (m.listener?.Pending() ?? false));
+
+		/// <summary>
+		/// Not a Unity API: true when an online game needs frames run here while the user types nothing: the other copy sent
+		/// something, or the frames stopped before this copy was idle (it may still deal or move what the other copy waits for).
+		/// </summary>
+		public static bool NeedsFrames => HasNews || (stoppedEarly && live.Any(m => m.client != null && !m.destroyed));
+		static bool stoppedEarly;
+
+		/// <summary>For the frame loop, when it stops running frames: the other copy is told what has been handled; early: this copy was not idle yet.</summary>
+		internal static void Stopped(bool early)
+		{
+			stoppedEarly = early;
+			Settled(false);
+		}
 
 		/// <summary>
 		/// For the frame loop, once nothing here moves: the other copy is told that what it sent has been handled; true

@@ -451,7 +451,7 @@ namespace UnityEngine
 				quiet = Busy ? 0 : quiet + 1;
 				if (quiet == 30 && !Networking.NetworkManager.Settled(true)) quiet = 0;
 			}
-			Networking.NetworkManager.Settled(false);
+			Networking.NetworkManager.Stopped(quiet < 30);
 		}
 
 		public static void RunSeconds(float seconds)
