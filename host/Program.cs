@@ -18,15 +18,20 @@ public static class Program
 		new Thread(() => { for (string l; (l = Console.ReadLine()) != null;) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
 		while (!lines.IsCompleted)
 		{
-			if (lines.TryTake(out string line, 10))
-			{
-				Runtime.Log("> " + line);
-				if (!Commands.Execute(line)) break;
-			}
-			else if (NetworkManager.NeedsFrames) Commands.Execute("wait 0");   // frames run for the online game until it is idle; what changed is echoed
+			if (Answer() || !lines.TryTake(out string line, 10)) continue;
+			Runtime.Log("> " + line);
+			if (!Commands.Execute(line)) break;
 		}
 		PlayerPrefs.Save();
 		return 0;
+	}
+
+	/// <summary>While the user types nothing: frames run for an online game that needs them (the other copy sent something, or this one was not idle yet), and what changed is echoed; false when none was needed.</summary>
+	public static bool Answer()
+	{
+		if (!NetworkManager.NeedsFrames) return false;
+		Commands.Execute("wait 0");
+		return true;
 	}
 
 	/// <summary>A fresh engine with the scene builders, in the main menu (scene "SplashIntro"), settled.</summary>

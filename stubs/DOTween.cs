@@ -62,6 +62,7 @@ namespace DG.Tweening
 		internal bool relative, autoKill = true, isPlaying = true, isComplete, isKilled, startedUp, isNested, ticking;
 		internal TweenCallback onComplete;
 		int heldFrame;
+		internal Func<bool> ticker;
 
 		/// <summary>A new tween plays at once (DOTween's auto-play), moving from the next frame on.</summary>
 		internal Tween(Object target, float duration)
@@ -117,12 +118,12 @@ namespace DG.Tweening
 			heldFrame = Time.frameCount;
 			if (ticking) return;
 			ticking = true;
-			Runtime.AddTimer(() =>
+			Runtime.AddTimer(ticker = () =>
 			{
 				if (!ReferenceEquals(target, null) && target == null) isKilled = true;
 				if (isKilled || isNested || !isPlaying || isComplete) return ticking = false;
 				if (Time.frameCount == heldFrame) return true;
-				try { Goto(position + Time.deltaTime); }
+				try { if (loops < 0) Runtime.Unseen(() => Goto(position + Time.deltaTime)); else Goto(position + Time.deltaTime); }   // a tween looping for ever keeps no one waiting
 				catch { isKilled = true; ticking = false; throw; }
 				if (isComplete && autoKill) isKilled = true;
 				return ticking = !isComplete;
@@ -208,6 +209,7 @@ namespace DG.Tweening
 		public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
 		{
 			if (!t.startedUp) { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; }
+			if (t.loops < 0 && t.ticker != null) Runtime.Endless(t.ticker);
 			return t;
 		}
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }

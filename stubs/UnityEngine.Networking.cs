@@ -341,12 +341,5 @@ namespace UnityEngine.Networking
 			}
 			return false;
 		}
-
-		/// <summary>A fresh start of the engine: every session ends, its links close.</summary>
-		internal static void CloseAll()
-		{
-			foreach (var m in live.ToList()) m.End();
-			live.Clear();
-		}
 	}
 }

@@ -83,10 +83,10 @@ namespace UnityEngine
 			return g;
 		}
 
-		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
+		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start. The objects end first as when the program quits (OnDisable, OnDestroy).</summary>
 		public static void Reset()
 		{
-			Networking.NetworkManager.CloseAll();
+			foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
 			objects.Clear(); toggled.Clear(); flipped.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
@@ -109,6 +109,20 @@ namespace UnityEngine
 		{
 			timers.Add(tick);
 			if (endless) endlessTimers.Add(tick);
+		}
+
+		/// <summary>A ticker added before now runs on with no end from here (a tween set to loop for ever after it was made).</summary>
+		public static void Endless(Func<bool> tick)
+		{
+			if (timers.Contains(tick)) endlessTimers.Add(tick);
+		}
+
+		/// <summary>Runs the action without its changes counting as something moving (a tween that loops for ever).</summary>
+		internal static void Unseen(Action action)
+		{
+			bool was = changed;
+			action();
+			changed = was;
 		}
 
 		/// <summary>Runs the action once, at the next frame (the answer of a service that replies "later").</summary>
@@ -451,7 +465,7 @@ namespace UnityEngine
 				quiet = Busy ? 0 : quiet + 1;
 				if (quiet == 30 && !Networking.NetworkManager.Settled(true)) quiet = 0;
 			}
-			Networking.NetworkManager.Stopped(quiet < 30);
+			Networking.NetworkManager.Stopped(quiet < 30 && Time.time < end && !QuitRequested);   // stopped by the caller before it was idle
 		}
 
 		public static void RunSeconds(float seconds)
