@@ -132,12 +132,13 @@ namespace UnityEngine.Networking.Match
 			callback(true, "", info);
 		});
 
-		/// <summary>The node leaves the match; the host's node leaving ends it.</summary>
+		/// <summary>The node leaves the match; the host's node leaving ends it. The links that node had to a host here are lost.</summary>
 		public void DropConnection(NetworkID netId, NodeID dropNodeId, int requestDomain, BasicResponseDelegate callback) => Answer(() =>
 		{
 			MatchEntry m = MatchEntry.Load(netId);
 			if (m == null || !m.nodes.Contains(dropNodeId)) { callback(false, "Match or node not found"); return; }
 			m.Leave(dropNodeId);
+			owner?.Dropped(m, dropNodeId);
 			callback(true, "");
 		});
 

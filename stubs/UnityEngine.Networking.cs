@@ -273,6 +273,17 @@ namespace UnityEngine.Networking
 			Spawn(c, true, false, id);
 		}
 
+		/// <summary>A node left the match this manager hosts: its links are lost (all of them when it is the host's).</summary>
+		internal void Dropped(MatchEntry m, NodeID node)
+		{
+			if (hosted?.id != m.id) return;
+			foreach (var c in clients.Where(c => node == hosted.hostNode || c.node == node).ToList())
+			{
+				c.Close();
+				Lost(c);
+			}
+		}
+
 		internal void Lost(NetworkConnection c)
 		{
 			if (destroyed) return;
