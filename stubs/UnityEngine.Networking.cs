@@ -254,6 +254,7 @@ namespace UnityEngine.Networking
 				string[] w = message.line.Split('\t');
 				if (w[0] == "done") { c.unanswered -= int.Parse(w[1], CultureInfo.InvariantCulture); continue; }
 				c.received++;
+				Runtime.Changed();   // news counts as something moving: the frames it starts run before idle is told
 				uint id = w.Length > 1 && uint.TryParse(w[1], NumberStyles.None, CultureInfo.InvariantCulture, out uint n) ? n : 0;
 				if (w[0] == "hello") Accept(c, (NodeID)id);
 				else if (w[0] == "spawn") Spawn(c, false, w[2] == "1", id);

@@ -112,7 +112,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A ticker added before now runs on with no end from here (a tween set to loop for ever after it was made).</summary>
-		public static void Endless(Func<bool> tick)
+		internal static void Endless(Func<bool> tick)
 		{
 			if (timers.Contains(tick)) endlessTimers.Add(tick);
 		}
