@@ -75,9 +75,18 @@ namespace UnityEngine
 		public static int FrameCount { get; private set; }
 		public static bool QuitRequested { get; internal set; }
 
-		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start.</summary>
+		/// <summary>Marks a hidden object as a prefab: a copy made from it starts active, as an instance of a prefab asset does.</summary>
+		public static GameObject Prefab(GameObject g)
+		{
+			g.SetActive(false);
+			g.prefab = true;
+			return g;
+		}
+
+		/// <summary>Clears every object, coroutine and timer, and the clock: a fresh start. The objects end first as when the program quits (OnDisable, OnDestroy).</summary>
 		public static void Reset()
 		{
+			foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
 			objects.Clear(); toggled.Clear(); flipped.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); timers.Clear(); endlessTimers.Clear(); Errors.Clear();
 			pendingScene = null; QuitRequested = false; FrameCount = 0; buildDepth = 0;
 			Time.time = 0; Time.timeSinceLevelLoad = 0;
@@ -100,6 +109,20 @@ namespace UnityEngine
 		{
 			timers.Add(tick);
 			if (endless) endlessTimers.Add(tick);
+		}
+
+		/// <summary>A ticker added before now runs on with no end from here (a tween set to loop for ever after it was made).</summary>
+		internal static void Endless(Func<bool> tick)
+		{
+			if (timers.Contains(tick)) endlessTimers.Add(tick);
+		}
+
+		/// <summary>Runs the action without its changes counting as something moving (a tween that loops for ever).</summary>
+		internal static void Unseen(Action action)
+		{
+			bool was = changed;
+			action();
+			changed = was;
 		}
 
 		/// <summary>Runs the action once, at the next frame (the answer of a service that replies "later").</summary>
@@ -327,6 +350,7 @@ namespace UnityEngine
 					foreach (var f in Fields(pair.Key.GetType()))
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 				copy.name = src.name + "(Clone)";
+				copy.activeSelfField |= src.prefab;
 				if (parent != null) copy.transform.SetParent(parent, false);
 			}
 			finally { buildDepth--; }
@@ -430,7 +454,10 @@ namespace UnityEngine
 		/// <summary>True while something waits on the clock or something moved in the last frame.</summary>
 		public static bool Busy => Waiting || changed;
 
-		/// <summary>Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"), or until the limit, or until stop answers true.</summary>
+		/// <summary>
+		/// Runs frames until nothing has moved or waited on time for a second of frames in a row (a chain of coroutines may pass several frames on "yield return null"),
+		/// and the other copy of an online game has answered what this one sent; or until the limit, or until stop answers true.
+		/// </summary>
 		public static void RunUntilIdle(Func<bool> stop = null, float maxSeconds = 600f)
 		{
 			int quiet = 0;
@@ -439,7 +466,9 @@ namespace UnityEngine
 			{
 				Frame();
 				quiet = Busy ? 0 : quiet + 1;
+				if (quiet == 30 && !Networking.NetworkManager.Settled(true)) quiet = 0;
 			}
+			Networking.NetworkManager.Stopped(quiet < 30 && Time.time < end && !QuitRequested);   // stopped by the caller before it was idle
 		}
 
 		public static void RunSeconds(float seconds)
