@@ -349,7 +349,7 @@ public class ImmediateActionTests : SceneTest
 		NewGame(() => { SetHand(Players.Player1, 163, 41); SetDiscards(Players.Player1, 100, 42, 30); SetDiscards(Players.Player2, 47); SetRunners(Players.Player1, Speed.Slow, null, Speed.Average); });
 		Play(Players.Player1, 163);
 		// The useful actions in the discards are offered (the glove has nothing to cancel).
-		Assert.Contains("[Hal Feller Quick Eye: Home Run] (cloneButton1)", Screen());
+		Assert.Contains("[Big Mo Quick Eye: Home Run] (cloneButton1)", Screen());
 		Assert.Contains(Screen(), l => l.StartsWith("[Birch Holtam Stolen Base") && l.EndsWith("(cloneButton2)"));
 		Assert.DoesNotContain(Screen(), l => l.Contains("(cloneButton3)"));
 		Do("click cloneButton1");

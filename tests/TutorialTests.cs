@@ -51,6 +51,7 @@ public class TutorialTests : SceneTest
 		StartCourse("Basics");
 		Assert.Contains("Welcome to the tutorial", Text);
 		NextUntil("Now play your NELLIE MCGHEE card");
+		Assert.Contains("player1Hand.5: #76 Nellie McGhee (Natural, Average)", string.Join("\n", Screen()));
 		Do("drag player1Hand.5 player1TeamDiscards");
 		Assert.Contains(76, Find<GameControlScript>().player1TeamDiscards.GetComponent<DiscardsController>().GetCards());
 		NextUntil("Hold your finger on the JUAN SPAHN card");
