@@ -2071,30 +2071,30 @@ public class AI : MonoBehaviour
 
 		if (team == GameControlScript.Players.Player1)
 		{
-			if (player1TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player1TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
-			if (player1TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player1TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
-			if (player1TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player1TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
 		}
 		else
 		{
-			if (player2TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player2TeamFirstBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
-			if (player2TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player2TeamSecondBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
-			if (player2TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled == false)
+			if (player2TeamThirdBasePawn.GetComponent<PawnController>().isActiveAndEnabled == true)
 			{
 				count++;
 			}
