@@ -91,9 +91,9 @@ public class BB2045NetworkManager : NetworkManager
     // occurs on the client
     public void HandleJoinedMatch(bool success, string extendedInfo, MatchInfo matchInfo)
     {
-        // matchInfo is overwritten even when the join fails, so a failed join replaces the
+        // matchInfo is overwritten only when the join succeeds, so a failed join keeps the
         // previously stored match.
-        this.matchInfo = matchInfo;
+        this.matchInfo = success ? matchInfo : this.matchInfo;
         if (success)
         {
             this.matchInfo = matchInfo;
@@ -113,7 +113,7 @@ public class BB2045NetworkManager : NetworkManager
     {
         // Same as a join, but a failure raises the reconnect event so the UI can tell a lost
         // rejoin from a first join failing.
-        this.matchInfo = matchInfo;
+        this.matchInfo = success ? matchInfo : this.matchInfo;
         if (success)
         {
             this.matchInfo = matchInfo;
