@@ -8,7 +8,7 @@ public class CardAnimations : MonoBehaviour
     public Vector3 initialScale;
 
     /// <summary>
-    /// Caches the current scale as the size to grow to, then starts the card at zero scale so it
+    /// Caches the current scale, unless already zero, as the size to grow to, then starts the card at zero scale so it
     /// appears from nothing.
     /// </summary>
     public IEnumerator SpinAndGrow()
@@ -16,7 +16,10 @@ public class CardAnimations : MonoBehaviour
         Debug.Log("CardAnimations - Executing SpinAndGrow()");
 
         // Memorize initial scale
-        this.initialScale = this.gameObject.transform.localScale;
+        if (this.gameObject.transform.localScale != Vector3.zero)
+        {
+            this.initialScale = this.gameObject.transform.localScale;
+        }
         // Set scale to 0 on all sides
         this.gameObject.transform.localScale =
             new Vector3(0, 0, 0);
