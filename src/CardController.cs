@@ -421,7 +421,9 @@ public class CardController : MonoBehaviour
             float valueOfBasesLoaded1223 = AI.AI_K_PROB_BASES_LOADED * AI.AI_K_VALUE_RUNNER_SECOND * (float)Math.Pow(ratioFastRunners, 2) * ratioNonFastRunners;
             float valueOfBasesLoaded1323 = AI.AI_K_PROB_BASES_LOADED * AI.AI_K_VALUE_RUNNER_THIRD * (float)Math.Pow(ratioFastRunners, 2) * ratioNonFastRunners;
 
-            aiDefImmActionValue = valueOfOnRunner + valueOfOnRunner12 + valueOfOnRunner13 + valueOfOnRunner23 +
+            float valueOfOnRunnerFirstAndThird = AI.AI_K_PROB_RUNNER_FIRST_AND_THIRD * (AI.AI_K_VALUE_RUNNER_FIRST_AND_THIRD * (float)Math.Pow(ratioNonFastRunners, 2) + (AI.AI_K_VALUE_RUNNER_FIRST + AI.AI_K_VALUE_RUNNER_THIRD) * ratioNonFastRunners * ratioFastRunners);
+
+            aiDefImmActionValue = valueOfOnRunner + valueOfOnRunner12 + valueOfOnRunner13 + valueOfOnRunner23 + valueOfOnRunnerFirstAndThird +
                 valueOfOnRunner1213 + valueOfOnRunner1223 + valueOfOnRunner1323 +
                 valueOfBasesLoaded + valueOfBasesLoaded12 + valueOfBasesLoaded13 + valueOfBasesLoaded23 +
                 valueOfBasesLoaded1213 + valueOfBasesLoaded1223 + valueOfBasesLoaded1323;
