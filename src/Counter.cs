@@ -39,7 +39,7 @@ public class Counter : MonoBehaviour
 	{
 		// The coroutine only finishes once the display has reached the new target.
 		targetValue = newTarget + offset;
-		isTargetValueReached = false;
+		InitNextRound();
 
         // Wait until the target number is reached
 		yield return new WaitUntil(() => isTargetValueReached);
