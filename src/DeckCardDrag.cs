@@ -202,6 +202,9 @@ public class DeckCardDrag : MonoBehaviour {
                 // The card is put back before the drop is resolved. The raycast uses the finger's
                 // ray, not the card's position.
                 this.transform.localPosition = new Vector3 (this.origPosition.x, this.origPosition.y, this.origPosition.z);
+                if (!mainCamera.GetComponent<CameraController> ().isShowingActiveTeam ()) {
+                    dugout.gameObject.GetComponent<BoxCollider> ().enabled = false;
+                }
                 if (mainCamera.GetComponent<CameraController> ().isShowingActiveTeam ()) {
                     Ray ray = finger.GetRay ();
                     RaycastHit hit = new RaycastHit ();
@@ -209,10 +212,11 @@ public class DeckCardDrag : MonoBehaviour {
                     // pile, dugout, deck and on-deck colliders can be hit.
                     LayerMask mask = Physics.DefaultRaycastLayers;
                 
-                    if (Physics.Raycast (ray, out hit, Mathf.Infinity, mask)) {
-                        // The dugout collider is turned off again as soon as anything is hit,
-                        // undoing what the pickup turned on for pinch hitters.
-                        dugout.gameObject.GetComponent<BoxCollider> ().enabled = false;
+                    bool hitFound = Physics.Raycast (ray, out hit, Mathf.Infinity, mask);
+                    // The dugout collider is turned off again after the raycast, hit or miss,
+                    // undoing what the pickup turned on for pinch hitters.
+                    dugout.gameObject.GetComponent<BoxCollider> ().enabled = false;
+                    if (hitFound) {
                         if (hit.collider.gameObject == discards && (gameController.GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.NormalPlay ||
                             gameController.GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.ExtraInningVisitor ||
                             gameController.GetComponent<GameControlScript> ().gameState == GameControlScript.GameStates.ExtraInningHome)

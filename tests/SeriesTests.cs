@@ -260,6 +260,9 @@ public class SeriesTests : SceneTest
 	{
 		AtTheFirstPlay(36, 41, 31, 33, 35, 37);
 		var game = Game;
+		// Dropped where nothing lies, the pinch hitter leaves the dugout closed to a card that is none.
+		Do($"drag {Slot(Players.Player1, 41)} 0 -300", $"drag {Slot(Players.Player1, 31)} player1Dugout");
+		Assert.Equal((States.NormalPlay, 6), (game.gameState, HandIds(Players.Player1).Length));
 		Do($"drag {Slot(Players.Player1, 41)} player1Dugout");
 		Assert.Equal((States.SelectPinchHitter, Players.Player1), (game.gameState, game.activeTeam));
 		Assert.Contains("pinchHitter2PromptText: Pinch hitter: drag your On Deck player or the top card of your deck to your discards.", Screen());
