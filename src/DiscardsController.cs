@@ -341,12 +341,15 @@ public class DiscardsController : MonoBehaviour
       // card found...delete it
       if (found)
       {
-        // Swaps the found id into the top slot and then hides that top slot, which keeps slots 0
-        // to cardCount-1 packed. The moved card keeps its old display; only its id changes.
+        // Shifts the ids above the found slot down by one and then hides the top slot, which keeps
+        // slots 0 to cardCount-1 packed in order. Moved cards keep their old display; only their
+        // ids change.
         // Example: ids [5,8,9] with 8 deleted give [5,9], and slot 2 is hidden.
-        int tempCardId = cards[cardCount - 1].GetComponent<DiscardsCardController>().cardId;
+        for (int k = foundIdx; k < cardCount - 1; k++)
+        {
+          cards[k].GetComponent<DiscardsCardController>().cardId = cards[k + 1].GetComponent<DiscardsCardController>().cardId;
+        }
         cards[cardCount - 1].GetComponent<DiscardsCardController>().cardId = cardIds[j];
-        cards[foundIdx].GetComponent<DiscardsCardController>().cardId = tempCardId;
         // clean up card
         cards[cardCount - 1].GetComponent<DiscardsCardController>().HideCard();
         cardCount -= 1;
