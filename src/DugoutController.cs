@@ -110,11 +110,12 @@ public class DugoutController : MonoBehaviour
       // card found...swap ids and hide card
       if (found)
       {
-        // The same swap-to-top removal as the discard pile: the found slot takes the top card's id
-        // and the top slot is hidden, so slots stay packed.
+        // The found slot takes the top card's id and is redrawn, and the top slot is hidden, so
+        // slots stay packed.
         int tempCardId = cards[cardCount - 1].GetComponent<DugoutCardController>().cardId;
         cards[cardCount - 1].GetComponent<DugoutCardController>().cardId = cardIds[cardIdIdx];
         cards[foundIdx].GetComponent<DugoutCardController>().cardId = tempCardId;
+        cards[foundIdx].GetComponent<DugoutCardController>().ShowFace();
         // clean up card
         cards[cardCount - 1].GetComponent<DugoutCardController>().HideCard();
         cardCount -= 1;
