@@ -355,19 +355,19 @@ public class Evaluation
 
                             cloneEvaluation.ResolveHits();
 
-                            float cloneScore = cloneEvaluation.GetScore();
+                            float cloneScore = (toPlay == GameControlScript.Players.Player1) ? -cloneEvaluation.GetScore() : cloneEvaluation.GetScore();
 
 
                             Debug.Log("GetBestCloneAction() - Score =  " + cloneScore);
                             Debug.Log("GetBestCloneAction() - Player 1 position after = " + cloneEvaluation.player1Position.board.ToString());
                             Debug.Log("GetBestCloneAction() - Player 2 position after = " + cloneEvaluation.player2Position.board.ToString());
 
-                            if (cloneEvaluation.GetScore() > BestCloneActionScore)
+                            if (cloneScore > BestCloneActionScore)
                             {
                                 Debug.Log("GetBestCloneAction() - Best so far.");
                                 bestCloneAction = attackingPlayer.discardCards[i];
 
-                                BestCloneActionScore = cloneEvaluation.GetScore();
+                                BestCloneActionScore = cloneScore;
                             }
 
 
@@ -452,7 +452,7 @@ public class Evaluation
 
             case CardController.ImmediateActionType.Offensive:
 
-                attackingPlayer.ProcessOffensiveImmediateAction(attackingPlayer.lastCardPlayed, defensingPlayer.lastCardPlayed, isPlayerWinning);
+                attackingPlayer.ProcessOffensiveImmediateAction(cardId, defensingPlayer.lastCardPlayed, isPlayerWinning);
 
                 break;
         }
