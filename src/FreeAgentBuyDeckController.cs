@@ -64,7 +64,7 @@ public class FreeAgentBuyDeckController : MonoBehaviour {
   //Will take card object and add it to the first available slot
   public bool AddCard(int cardId) {
 
-    // cardCount is the only guard; the slot search below assumes a full count means no inactive
+    // cardCount is the only guard; the slot search below assumes a full count means no empty
     // slot, otherwise firstOpenSlot stays -1 and the index throws.
     if (cardCount >= maxHandSize) {
       print("Hand is full. Cannot add more cards");
@@ -73,7 +73,7 @@ public class FreeAgentBuyDeckController : MonoBehaviour {
     //Both add the card to game object and show that card
     int firstOpenSlot = -1;
     for (int i = 0; i < maxHandSize && firstOpenSlot == -1; i++) {
-      if (!cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled) {
+      if (!cards[i].GetComponent<FreeAgentBuyDeckCardController>().isActiveAndEnabled && cards[i].GetComponent<FreeAgentBuyDeckCardController>().cardId == 0) {
         firstOpenSlot = i;
       }
     }
