@@ -56,7 +56,9 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
               print("Currently over card " + (i + 1));
               // Shifts by the number of cards moved past since the last frame, e.g. moving from
               // card 2 to card 5 shifts by 3.
-              GetComponent<SmallScreenFreeAgentBuyDeckController>().Shift(i - startCardIdx);
+              if (startCardIdx >= 0) {
+                GetComponent<SmallScreenFreeAgentBuyDeckController>().Shift(i - startCardIdx);
+              }
               startCardIdx = i;
             }
           }
@@ -86,8 +88,9 @@ public class FreeAgentBuyDeckSwipe : MonoBehaviour
         //If the finger has moved, then take the cursor's position and find the card touching 2/3's the way up in the middle of the screen above the cursor
         LayerMask layer = LayerMask.GetMask(new string[]{ "FreeAgentBuyDeckCardsLayer" });
         bool found = false;
-        // If the press misses every card, startCardIdx keeps its earlier value and the first shift
-        // is measured from there.
+        startCardIdx = -1;
+        // If the press misses every card, startCardIdx stays -1 and the first card hovered only
+        // sets the starting position.
         if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer))
         {
           //Replace the rayHit game object with the first active card that's child from current idx to end
