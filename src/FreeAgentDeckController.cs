@@ -129,7 +129,7 @@ public class FreeAgentDeckController : MonoBehaviour
     
   /// <summary>
   /// Draws random cards, but never one of the listed ids while more than one card remains. If every
-  /// remaining card is on that list, the loop never ends.
+  /// remaining card is on that list, any of them may be drawn.
   /// </summary>
   public void DealToPlayerDeck(int numCards, DeckController deckController)
   {
@@ -152,7 +152,15 @@ public class FreeAgentDeckController : MonoBehaviour
       int j = 0;
       if (cardCount > 1)
       {
-        bool foundvalidChoice = false;
+        bool foundvalidChoice = true;
+        for (int k = 0; k < cardCount; k++)
+        {
+          if (!specialCardIds.Contains(cards[k].GetComponent<FreeAgentDeckCardController>().cardId))
+          {
+            foundvalidChoice = false;
+          }
+        }
+        j = Random.Range(0, cardCount);
         while (!foundvalidChoice)
         {
           j = Random.Range(0, cardCount);
