@@ -107,7 +107,7 @@ public class FreeAgentHandController : MonoBehaviour
     public void Shift(int offset)
     {
         // Rotates ids over the first cardCount slots, indexing a snapshot with wraparound. For
-        // example, with maxHandSize 6 and offset 1, slot 0 takes the id from snapshot slot 5.
+        // example, with cardCount 6 and offset 1, slot 0 takes the id from snapshot slot 5.
         int[] handCardIds = new int[maxHandSize];
         for (int i = 0; i < maxHandSize; i++)
         {
@@ -116,13 +116,13 @@ public class FreeAgentHandController : MonoBehaviour
 
         for (int j = 0; j < cardCount; j++)
         {
-            if ((j - offset) > (maxHandSize - 1))
+            if ((j - offset) > (cardCount - 1))
             {
-                cards[j].GetComponent<FreeAgentHandCardController>().cardId = handCardIds[j - offset - maxHandSize];
+                cards[j].GetComponent<FreeAgentHandCardController>().cardId = handCardIds[j - offset - cardCount];
             }
             else if ((j - offset) < 0)
             {
-                cards[j].GetComponent<FreeAgentHandCardController>().cardId = handCardIds[maxHandSize - offset + j];
+                cards[j].GetComponent<FreeAgentHandCardController>().cardId = handCardIds[cardCount - offset + j];
             }
             else
             {
