@@ -51,17 +51,21 @@ public class HandController : MonoBehaviour
     }
 
     /// <summary>
-    /// Reassigns the same card ids to the first N slots in random order, so the set of cards is
+    /// Reassigns the same card ids to the occupied slots in random order, so the set of cards is
     /// unchanged and only positions move.
     /// </summary>
     public void HiddenShuffle()
     {
         int[] cardIds = GetCards ();
         ArrayList arrayList = new ArrayList (cardIds);
-        // Walks down from the last id so slot i receives one of the ids still left; this writes
-        // into slots 0..N-1, which assumes occupied slots are packed at the front.
-        for (int i = arrayList.Count - 1; i >= 0; i--)
+        // Walks down from the last slot so each occupied slot receives one of the ids still left;
+        // hidden slots are skipped, so gaps between occupied slots are left as they are.
+        for (int i = maxHandSize - 1; i >= 0; i--)
         {
+            if (!cards [i].GetComponent<HandCardController> ().isActiveAndEnabled)
+            {
+                continue;
+            }
             int randCardIndex = 0;
             // With one id left the only valid index is 0, so the random draw is skipped.
             if (arrayList.Count > 1)
@@ -73,9 +77,10 @@ public class HandController : MonoBehaviour
        }
         // Only face-up cards are redrawn so their shown face matches the new id; face-down cards
         // keep showing the back.
-        for (int i = 0; i < cardCount; i++)
+        for (int i = 0; i < maxHandSize; i++)
         {
-            if (cards [i].GetComponent<HandCardController> ().display == HandCardController.DisplayType.Face) {
+            if (cards [i].GetComponent<HandCardController> ().isActiveAndEnabled &&
+                cards [i].GetComponent<HandCardController> ().display == HandCardController.DisplayType.Face) {
                 cards [i].GetComponent<HandCardController> ().ShowFace();
             }
         }
