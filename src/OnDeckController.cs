@@ -318,9 +318,9 @@ public class OnDeckController : MonoBehaviour
         DeckController deckController = deck.GetComponent<DeckController>();
         for (int i = 0; i < maxHandSize; i++)
         {
-            // Unlike the dugout path, the renderer state is not checked here, so an active but
-            // hidden slot still sends its card, even when the id is 0.
-            if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled)
+            // As in the dugout path, only a slot that is active and rendered sends its card.
+            if (cards[i].GetComponent<OnDeckCardController>().isActiveAndEnabled &&
+                cards[i].GetComponent<Renderer>().enabled)
             {
                 deckController.AddCard(cards[i].GetComponent<OnDeckCardController>().cardId,
                     cardFaceUp);
