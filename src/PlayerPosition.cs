@@ -483,9 +483,12 @@ public class PlayerPosition
 		if (board.thirdBase != null || board.secondBase != null)
 		{
 			//remove third
-			board.thirdBase = null;
-			//increase runs
-			runs++;
+			if (board.thirdBase != null)
+			{
+				board.thirdBase = null;
+				//increase runs
+				runs++;
+			}
 
 			//remove second
 			if (board.secondBase != null)
