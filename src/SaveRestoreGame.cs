@@ -281,6 +281,8 @@ public class SaveRestoreGame : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("player2HomePlatePawnsPawnSpeed" + i, (int)player2HomePlatePawnController.pawns[i].GetComponent<PawnController>().playerSpeed);
                     PlayerPrefs.SetInt("player2HomePlatePawnsPawnHitType" + i, (int)player2HomePlatePawnController.pawns[i].GetComponent<PawnController>().hitType);
+                    PlayerPrefs.SetInt("player2HomePlatePawnsPawnProtectedByError" + i, player2HomePlatePawnController.pawns[i].GetComponent<PawnController>().protectedByError ? 1 : 0);
+                    PlayerPrefs.SetInt("player2HomePlatePawnsPawnHitProtectedByContact" + i, player2HomePlatePawnController.pawns[i].GetComponent<PawnController>().protectedByContact ? 1 : 0);
                 }
                 if (player2FirstBasePawn.activeInHierarchy)
                 {
@@ -673,6 +675,8 @@ public class SaveRestoreGame : MonoBehaviour
         for (int i2 = 0; i2 < player2HomePlatePawnController.pawnCount; i2++)
         {
             player2HomePlatePawnController.pawns[i2].GetComponent<PawnController>().Show((CardController.Speed)PlayerPrefs.GetInt("player2HomePlatePawnsPawnSpeed" + i2), (CardController.HitTypes)PlayerPrefs.GetInt("player2HomePlatePawnsPawnHitType" + i2));
+            player2HomePlatePawnController.pawns[i2].GetComponent<PawnController>().protectedByContact = PlayerPrefs.GetInt("player2HomePlatePawnsPawnHitProtectedByContact" + i2) == 0 ? false : true;
+            player2HomePlatePawnController.pawns[i2].GetComponent<PawnController>().protectedByError = PlayerPrefs.GetInt("player2HomePlatePawnsPawnProtectedByError" + i2) == 0 ? false : true;
         }
         PawnController player2FirstBasePawnController = player2FirstBasePawn.GetComponent<PawnController>();
         speed = PlayerPrefs.GetInt("player2FirstBasePawnSpeed", -1);
@@ -692,8 +696,8 @@ public class SaveRestoreGame : MonoBehaviour
         {
             player2ThirdBasePawnController.Show((CardController.Speed)speed, CardController.HitTypes.None);
         }
-        scoreboard1.GetComponent<Scoreboard>().AddRuns(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2Score"));
-        scoreboard2.GetComponent<Scoreboard>().AddRuns(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2Score"));
+        scoreboard1.GetComponent<Scoreboard>().SetScore(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2Score"));
+        scoreboard2.GetComponent<Scoreboard>().SetScore(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2Score"));
         seriesScoreboard1.GetComponent<SeriesScoreboard>().SetGamesWon(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2GamesWon"));
         seriesScoreboard2.GetComponent<SeriesScoreboard>().SetGamesWon(GameControlScript.Players.Player2, PlayerPrefs.GetInt("player2GamesWon"));
         HandController player2HandController = gameController.GetComponent<LayoutManager>().GetHand(GameControlScript.Players.Player2).GetComponent<HandController>();
