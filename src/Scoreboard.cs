@@ -149,13 +149,13 @@ public class Scoreboard : MonoBehaviour {
 		StartCoroutine(visitingTeamScoreIndicator.GetComponent<Counter>().SetValue(visitorScore));
 	}
 	/// <summary>
-	/// Player1 always fills the visiting side and any other player fills the home side. Both totals
+	/// The player fills the home side when it matches homeTeam and the visiting side otherwise. Both totals
 	/// are zeroed, but only that one side's counter is reset.
 	/// </summary>
 	public void Initialize (GameControlScript.Players player, CardController.Teams team) {
 		visitorScore = 0;
 		homeScore = 0;
-		if (player == GameControlScript.Players.Player1) {
+		if (player != gameController.GetComponent<GameControlScript>().homeTeam) {
 			visitingTeamText.GetComponent<TextMeshProUGUI>().text = CardController.GetTeamDescription(team);
 			visitingTeamPanel.GetComponent<Image>().color = GetTeamBackgroundColor(team);
 			visitingTeamText.GetComponent<TextMeshProUGUI>().color = GetTeamForegroundColor(team);
