@@ -64,7 +64,10 @@ public class SmallScreenHandSwipe : MonoBehaviour
                             print("Currently over card " + (i + 1));
                             // The offset is the slot distance moved since the last shift, so each
                             // card passed moves the hand that far.
-                            GetComponent<SmallScreenHandController>().Shift(i - startCardIdx);
+                            if (startCardIdx != -1)
+                            {
+                                GetComponent<SmallScreenHandController>().Shift(i - startCardIdx);
+                            }
                             startCardIdx = i;
                         }
                     }
@@ -90,9 +93,10 @@ public class SmallScreenHandSwipe : MonoBehaviour
             {
                 print("Beginning Rolodex Move");
                 draggingFinger = finger;
+                startCardIdx = -1;
 
                 var cardLayerMask = LayerMask.GetMask("CardLayer");
-                // startCardIdx stays at its old value if no card lies under the touch.
+                // startCardIdx stays at -1 if no card lies under the touch.
                 if (Physics.Raycast(ray, out hit, Mathf.Infinity, cardLayerMask))
                 {
                     bool found = false;
