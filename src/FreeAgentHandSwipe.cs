@@ -60,7 +60,10 @@ public class FreeAgentHandSwipe : MonoBehaviour
                 print("Currently over card " + (i + 1));
                 // Shifts by the slot distance moved since the last update, then resets the
                 // reference point so the shifts accumulate.
-                GetComponent<FreeAgentHandController>().Shift(i - startCardIdx);
+                if (startCardIdx != -1)
+                {
+                  GetComponent<FreeAgentHandController>().Shift(i - startCardIdx);
+                }
                 startCardIdx = i;
               }
             }
@@ -84,6 +87,7 @@ public class FreeAgentHandSwipe : MonoBehaviour
           {
             print("Beginning Rolodex Move");
             draggingFinger = finger;
+            startCardIdx = -1;
             // Find the card under the firt finger
             var m_Layer = LayerMask.GetMask("FreeAgentHandCardsLayer");
 
