@@ -1,6 +1,6 @@
 // The rules every game rests on, through the project's own classes and the card list the program loads:
-// hits moving runners by type and speed, runs scoring, the batter read from its card, and the AI's
-// comparison of two positions.
+// hits moving runners by type and speed, runs scoring, the batter read from its card, immediate actions
+// in the AI's reckoning, and the AI's comparison of two positions.
 using UnityEngine;
 using Xunit;
 using static CardController;
@@ -109,9 +109,9 @@ public class RulesTests : SceneTest
 	public void EvaluationScoresTheCancellingPlayBetterForTheOtherSide()
 	{
 		// Player 2's batter (card 67, a Robot) threatens a Single and a Home Run; Player 1 answers.
-		Evaluation After(int player1Card)
+		Evaluation After(int player1Card, int player1Runs = 0)
 		{
-			var p1 = Position(null, null, null, null, lastCard: player1Card);
+			var p1 = Position(null, null, null, null, player1Runs, player1Card);
 			var p2 = Position(null, null, null, new Batter(67, cards), lastCard: 67);
 			var evaluation = new Evaluation(p1, p2, GameControlScript.Players.Player1, cards);
 			evaluation.PlayCard();
@@ -121,5 +121,24 @@ public class RulesTests : SceneTest
 		Assert.Equal(2f, plain.GetScore());
 		Assert.Equal(AI.AI_K_VALUE_RUNNER_FIRST, glove.GetScore());
 		Assert.True(glove.GetScore() < plain.GetScore());
+		// A Closer (card 149) cancels the hits only while its player leads.
+		Assert.Equal(2f, After(149).GetScore());
+		Assert.Equal(-1f, After(149, player1Runs: 1).GetScore());
+	}
+
+	[Fact]
+	public void ClutchScoresOnlyTheRunnersOnBaseAndACloneCopiesTheDiscardBestForItsPlayer()
+	{
+		// Clutch (card 23, a Double) with a runner on second alone: one run, and the batter on second.
+		var clutch = Position(null, On(Speed.Slow), null, new Batter(23, cards));
+		clutch.ProcessClutch(23);
+		Assert.Equal(1, clutch.runs);
+		Assert.NotNull(clutch.board.secondBase);
+
+		// Player 1's cloning card (163) copies the Clutch from its discards, not card 1, which does nothing here.
+		var player1 = new PlayerPosition(null, On(Speed.Slow), null, new Batter(163, cards), 0, new int[0], new[] { 1, 23 }, 163, -1, cards);
+		var evaluation = new Evaluation(player1, Position(null, null, null, null), GameControlScript.Players.Player1, cards);
+		evaluation.ResolveImmediateAction(163);
+		Assert.Equal(1, evaluation.player1Position.runs);
 	}
 }
