@@ -74,7 +74,7 @@ public partial class GameControlScript : MonoBehaviour
 	public IEnumerator SetupForFreeAgentBuy(Players team) {
 		Debug.Log ("Entering GameControlScript.SetupForFreeAgentBuy()");
 
-		// This is to make sure the other client is finished showing any cards played to DoDamage (issue #4332).
+		// This is to make sure the other client is finished showing any cards played to DoDamage.
 		if (gameType == GameTypeButton.GameTypes.Network && gameState == GameStates.Idle) {
 			waitForFreeAgentBuys = true;
 
