@@ -160,7 +160,11 @@ public class FreeAgentDeckController : MonoBehaviour
             foundvalidChoice = false;
           }
         }
-        j = Random.Range(0, cardCount);
+        // Only when every card is special; otherwise the loop below draws.
+        if (foundvalidChoice)
+        {
+          j = Random.Range(0, cardCount);
+        }
         while (!foundvalidChoice)
         {
           j = Random.Range(0, cardCount);
