@@ -835,35 +835,30 @@ public class SaveRestoreGame : MonoBehaviour
         {
             PlayerPrefs.SetInt(Purchaser.expansion5, 1);
         }
-        // The tutorial flags are written back only while at least one of the six is unfinished,
-        // and then only the finished ones are written. When all six are done, none of them is
-        // written back.
-        if (!tutorial1Done || !tutorial2Done || !tutorial3Done || !tutorial4Done || !tutorial5Done || !tutorial6Done)
+        // Each finished tutorial is written back.
+        if (tutorial1Done)
         {
-            if (tutorial1Done)
-            {
-                PlayerPrefs.SetInt("tutorial1Done", 1);
-            }
-            if (tutorial2Done)
-            {
-                PlayerPrefs.SetInt("tutorial2Done", 1);
-            }
-            if (tutorial3Done)
-            {
-                PlayerPrefs.SetInt("tutorial3Done", 1);
-            }
-            if (tutorial4Done)
-            {
-                PlayerPrefs.SetInt("tutorial4Done", 1);
-            }
-            if (tutorial5Done)
-            {
-                PlayerPrefs.SetInt("tutorial5Done", 1);
-            }
-            if (tutorial6Done)
-            {
-                PlayerPrefs.SetInt("tutorial6Done", 1);
-            }
+            PlayerPrefs.SetInt("tutorial1Done", 1);
+        }
+        if (tutorial2Done)
+        {
+            PlayerPrefs.SetInt("tutorial2Done", 1);
+        }
+        if (tutorial3Done)
+        {
+            PlayerPrefs.SetInt("tutorial3Done", 1);
+        }
+        if (tutorial4Done)
+        {
+            PlayerPrefs.SetInt("tutorial4Done", 1);
+        }
+        if (tutorial5Done)
+        {
+            PlayerPrefs.SetInt("tutorial5Done", 1);
+        }
+        if (tutorial6Done)
+        {
+            PlayerPrefs.SetInt("tutorial6Done", 1);
         }
         // The online record and handle are always written back, even when they were empty. An
         // absent handle is stored as the empty string.

@@ -22,6 +22,7 @@ public class GameUiTests : SceneTest
 	[Fact]
 	public void QuitDialogNoReturnsToTheGameYesToTheMenuWithTheGameSaved()
 	{
+		for (int i = 1; i <= 6; i++) PlayerPrefs.SetInt($"tutorial{i}Done", 1);   // every course finished, kept by each save
 		StartVsAI();
 		var board = Commands.Board().ToList();   // the game, both boards and the free agents as "show" lists them
 		Do("click Quit");
@@ -32,6 +33,7 @@ public class GameUiTests : SceneTest
 		Do("click Quit", "click Yes");
 		Assert.Equal("SplashIntro", SceneManager.GetActiveScene().name);
 		Assert.Contains("[Resume] (resumeButton)", Screen());
+		Assert.All(Enumerable.Range(1, 6), i => Assert.Equal(1, PlayerPrefs.GetInt($"tutorial{i}Done")));
 		Do("click Resume");
 		Assert.Equal(board, Commands.Board());
 		Assert.Empty(Runtime.Errors);
